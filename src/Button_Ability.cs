@@ -14,7 +14,6 @@ public class Button_Ability : MonoBehaviour
             case "Button_Ability1":
                 UIManager.instance.abilitySetLabel.text = Localization.instance.Get("ability1");
                 UIManager.instance.newAbility = "Protection";
-                PlayerPrefs.SetString("RageAbility", "Protection");
                 EquipAbility();
                 break;
             case "Button_Ability2":
@@ -27,7 +26,6 @@ public class Button_Ability : MonoBehaviour
                 {
                     UIManager.instance.abilitySetLabel.text = Localization.instance.Get("ability3");
                     UIManager.instance.newAbility = "FrenziedBlade";
-                    PlayerPrefs.SetString("RageAbility", "FrenziedBlade");
                     EquipAbility();
                 }
                 break;
@@ -41,7 +39,6 @@ public class Button_Ability : MonoBehaviour
                 {
                     UIManager.instance.abilitySetLabel.text = Localization.instance.Get("ability7");
                     UIManager.instance.newAbility = "KingOfThieves";
-                    PlayerPrefs.SetString("RageAbility", "KingOfThieves");
                     EquipAbility();
                 }
                 break;
@@ -55,7 +52,6 @@ public class Button_Ability : MonoBehaviour
                 {
                     UIManager.instance.abilitySetLabel.text = Localization.instance.Get("ability5");
                     UIManager.instance.newAbility = "SwiftRunner";
-                    PlayerPrefs.SetString("RageAbility", "SwiftRunner");
                     EquipAbility();
                 }
                 break;
@@ -69,7 +65,6 @@ public class Button_Ability : MonoBehaviour
                 {
                     UIManager.instance.abilitySetLabel.text = Localization.instance.Get("ability9");
                     UIManager.instance.newAbility = "FavorOfGods";
-                    PlayerPrefs.SetString("RageAbility", "FavorOfGods");
                     EquipAbility();
                 }
                 break;
@@ -83,7 +78,6 @@ public class Button_Ability : MonoBehaviour
                 {
                     UIManager.instance.abilitySetLabel.text = Localization.instance.Get("ability11");
                     UIManager.instance.newAbility = "Faedora";
-                    PlayerPrefs.SetString("RageAbility", "Faedora");
                     EquipAbility();
                 }
                 break;

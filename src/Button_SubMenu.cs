@@ -952,12 +952,12 @@ public class Button_SubMenu : MonoBehaviour {
                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                        Transform menuStoreCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                        Transform menuStoreCamPos4 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                         
                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                            menuStoreCamPos.localPosition = new Vector3(menuStoreCamPos.localPosition.x, 4809, menuStoreCamPos.localPosition.z);
+                            menuStoreCamPos4.localPosition = new Vector3(menuStoreCamPos4.localPosition.x, 4809, menuStoreCamPos4.localPosition.z);
                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                            menuStoreCamPos.localPosition = new Vector3(menuStoreCamPos.localPosition.x, 4470, menuStoreCamPos.localPosition.z);
+                            menuStoreCamPos4.localPosition = new Vector3(menuStoreCamPos4.localPosition.x, 4470, menuStoreCamPos4.localPosition.z);
                         }
 
                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -992,14 +992,14 @@ public class Button_SubMenu : MonoBehaviour {
                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                        Transform menuStoreCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                        Transform menuStoreCamPos5 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                         
                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                            menuStoreCamPos.localPosition = new Vector3(menuStoreCamPos.localPosition.x, 4809, menuStoreCamPos.localPosition.z);
+                            menuStoreCamPos5.localPosition = new Vector3(menuStoreCamPos5.localPosition.x, 4809, menuStoreCamPos5.localPosition.z);
                         }
                         
                         if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                            menuStoreCamPos.localPosition = new Vector3(menuStoreCamPos.localPosition.x, 4470, menuStoreCamPos.localPosition.z);
+                            menuStoreCamPos5.localPosition = new Vector3(menuStoreCamPos5.localPosition.x, 4470, menuStoreCamPos5.localPosition.z);
                         }
 
                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -1281,7 +1281,7 @@ public class Button_SubMenu : MonoBehaviour {
 
                                     case 2:
                                         UIManager.instance.armorUpgrades[2].GetComponent<UILabel>().text = Localization.instance.Get("armor13");
-                                        UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().text = "3";
+                                        UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().text = "4";
                                         UIManager.instance.armorUpgrades[4].GetComponent<UILabel>().text = "2";
                                         UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().color = Color.white;
                                         UIManager.instance.armorUpgrades[4].GetComponent<UILabel>().color = Color.white;
@@ -1377,7 +1377,7 @@ public class Button_SubMenu : MonoBehaviour {
                                         break;
 
                                     case 2:
-                                        UIManager.instance.armorUpgrades[2].GetComponent<UILabel>().text = "(3/3) Upgrade Complete";
+                                        UIManager.instance.armorUpgrades[2].GetComponent<UILabel>().text = Localization.instance.Get("armor13");
                                         UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().text = "6";
                                         UIManager.instance.armorUpgrades[4].GetComponent<UILabel>().text = "3";
                                         UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().color = Color.white;
@@ -1398,10 +1398,10 @@ public class Button_SubMenu : MonoBehaviour {
                                 }
                             } else {
                                 UIManager.instance.armorUpgrades[2].GetComponent<UILabel>().text = "(1/3)";
-                                UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().text = "5(+1)";
-                                UIManager.instance.armorUpgrades[4].GetComponent<UILabel>().text = "2";
-                                UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().color = Color.green;
-                                UIManager.instance.armorUpgrades[4].GetComponent<UILabel>().color = Color.white;
+                                UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().text = "5";
+                                UIManager.instance.armorUpgrades[4].GetComponent<UILabel>().text = "3(+1)";
+                                UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().color = Color.white;
+                                UIManager.instance.armorUpgrades[4].GetComponent<UILabel>().color = Color.green;
                                 UIManager.instance.armorUpgrades[5].GetComponent<UILabel>().text = coinStatsArmor + "/5000";
 
                                 if (PlayerPrefs.GetInt("CoinTotal") >= 5000) {
@@ -1478,7 +1478,7 @@ public class Button_SubMenu : MonoBehaviour {
                                         break;
 
                                     case 2:
-                                        UIManager.instance.armorUpgrades[2].GetComponent<UILabel>().text = "(3/3) Upgrade Complete";
+                                        UIManager.instance.armorUpgrades[2].GetComponent<UILabel>().text = Localization.instance.Get("armor13");
                                         UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().text = "2";
                                         UIManager.instance.armorUpgrades[4].GetComponent<UILabel>().text = "1";
                                         UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().color = Color.white;
@@ -1574,7 +1574,7 @@ public class Button_SubMenu : MonoBehaviour {
                                         break;
 
                                     case 2:
-                                        UIManager.instance.armorUpgrades[2].GetComponent<UILabel>().text = "(3/3) Upgrade Complete";
+                                        UIManager.instance.armorUpgrades[2].GetComponent<UILabel>().text = Localization.instance.Get("armor13");
                                         UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().text = "4";
                                         UIManager.instance.armorUpgrades[4].GetComponent<UILabel>().text = "2";
                                         UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().color = Color.white;
@@ -1650,7 +1650,7 @@ public class Button_SubMenu : MonoBehaviour {
                                         break;
 
                                     case 2:
-                                        UIManager.instance.armorUpgrades[2].GetComponent<UILabel>().text = "(3/3) Upgrade Complete";
+                                        UIManager.instance.armorUpgrades[2].GetComponent<UILabel>().text = Localization.instance.Get("armor13");
                                         UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().text = "6";
                                         UIManager.instance.armorUpgrades[4].GetComponent<UILabel>().text = "3";
                                         UIManager.instance.armorUpgrades[3].GetComponent<UILabel>().color = Color.white;
@@ -1766,12 +1766,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos2 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos2.localPosition = new Vector3(storeCamPos2.localPosition.x, 4809, storeCamPos2.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos2.localPosition = new Vector3(storeCamPos2.localPosition.x, 4470, storeCamPos2.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -1814,12 +1814,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos3 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos3.localPosition = new Vector3(storeCamPos3.localPosition.x, 4809, storeCamPos3.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos3.localPosition = new Vector3(storeCamPos3.localPosition.x, 4470, storeCamPos3.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -1874,12 +1874,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos4 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos4.localPosition = new Vector3(storeCamPos4.localPosition.x, 4809, storeCamPos4.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos4.localPosition = new Vector3(storeCamPos4.localPosition.x, 4470, storeCamPos4.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -1923,12 +1923,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos5 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos5.localPosition = new Vector3(storeCamPos5.localPosition.x, 4809, storeCamPos5.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos5.localPosition = new Vector3(storeCamPos5.localPosition.x, 4470, storeCamPos5.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -1982,12 +1982,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos6 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos6.localPosition = new Vector3(storeCamPos6.localPosition.x, 4809, storeCamPos6.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos6.localPosition = new Vector3(storeCamPos6.localPosition.x, 4470, storeCamPos6.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2031,12 +2031,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos7 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos7.localPosition = new Vector3(storeCamPos7.localPosition.x, 4809, storeCamPos7.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos7.localPosition = new Vector3(storeCamPos7.localPosition.x, 4470, storeCamPos7.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2093,12 +2093,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos8 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos8.localPosition = new Vector3(storeCamPos8.localPosition.x, 4809, storeCamPos8.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos8.localPosition = new Vector3(storeCamPos8.localPosition.x, 4470, storeCamPos8.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2141,12 +2141,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos9 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos9.localPosition = new Vector3(storeCamPos9.localPosition.x, 4809, storeCamPos9.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos9.localPosition = new Vector3(storeCamPos9.localPosition.x, 4470, storeCamPos9.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2200,12 +2200,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos10 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos10.localPosition = new Vector3(storeCamPos10.localPosition.x, 4809, storeCamPos10.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos10.localPosition = new Vector3(storeCamPos10.localPosition.x, 4470, storeCamPos10.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2249,12 +2249,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos11 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos11.localPosition = new Vector3(storeCamPos11.localPosition.x, 4809, storeCamPos11.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos11.localPosition = new Vector3(storeCamPos11.localPosition.x, 4470, storeCamPos11.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2308,12 +2308,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos12 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos12.localPosition = new Vector3(storeCamPos12.localPosition.x, 4809, storeCamPos12.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos12.localPosition = new Vector3(storeCamPos12.localPosition.x, 4470, storeCamPos12.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;
@@ -2357,12 +2357,12 @@ public class Button_SubMenu : MonoBehaviour {
                                         UIManager.instance.storeAssets[1].gameObject.SetActive(false);
                                         UIManager.instance.storeAssets[2].gameObject.SetActive(false);
 
-                                        Transform storeCamPos = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
+                                        Transform storeCamPos13 = UIManager.instance.storeAssets[0].GetComponent<GUI_Position>().viewCam;
                                         
                                         if (UIManager.instance.is960x640 || UIManager.instance.is1024x768) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4809, storeCamPos.localPosition.z);
+                                            storeCamPos13.localPosition = new Vector3(storeCamPos13.localPosition.x, 4809, storeCamPos13.localPosition.z);
                                         } else if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280) {
-                                            storeCamPos.localPosition = new Vector3(storeCamPos.localPosition.x, 4470, storeCamPos.localPosition.z);
+                                            storeCamPos13.localPosition = new Vector3(storeCamPos13.localPosition.x, 4470, storeCamPos13.localPosition.z);
                                         }
 
                                         UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = Color.white;

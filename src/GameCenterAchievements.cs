@@ -198,8 +198,7 @@ public class GameCenterAchievements : MonoBehaviour
 		{
 			PlayerPrefs.SetString("Achievement_revive1","Achievement_revive1");
 		}
-		// The key says revive9 but it is reached with a reviveCount of 4.
-		if(!PlayerPrefs.HasKey("Achievement_revive9") && ChallengesManager.instance.reviveCount>=4)
+		if(!PlayerPrefs.HasKey("Achievement_revive9") && ChallengesManager.instance.reviveCount>=9)
 		{
 			PlayerPrefs.SetString("Achievement_revive9","Achievement_revive9");
 		}

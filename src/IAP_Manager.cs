@@ -70,6 +70,7 @@ public class IAP_Manager : MonoBehaviour, SuperPayCallback
                 case 3: // Buy 300 gems
                     g = oldG + 300;
                     PlayerPrefs.SetInt("GemTotal", g);
+                    CoinManager.instance.gemCount = PlayerPrefs.GetInt("GemTotal");
                     PlayerPrefs.SetInt("VIP", 0);
                     UIManager.instance.purchaseMessage[0].text = Localization.instance.Get("store74") + " " + PlayerPrefs.GetInt("GemTotal") + " " + Localization.instance.Get("store75");
                     StartCoroutine("IncreaseGem", g);

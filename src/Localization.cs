@@ -160,7 +160,6 @@ public class Localization : MonoBehaviour
             // GameObject.
             mInstance = this;
             DontDestroyOnLoad(gameObject);
-            PlayerPrefs.SetString("Language", "Chinese");
             if (PlayerPrefs.HasKey("Language"))
             {
                 currentLanguage = PlayerPrefs.GetString("Language");

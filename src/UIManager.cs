@@ -256,10 +256,11 @@ public class UIManager : MonoBehaviour
 			PlayerPrefs.SetInt("Weapon0_" + GameManager.instance.activePlayer, 1);
 		}
 		
-		// Unlike the keys above, this runs on every call and resets the chosen rage ability to
-		// Protection even if one was saved.
-		PlayerPrefs.SetString("RageAbility", "Protection");
-		RageManager.instance.rageAbility = "Protection";
+		if(!PlayerPrefs.HasKey("RageAbility"))
+		{
+			PlayerPrefs.SetString("RageAbility", "Protection");
+		}
+		RageManager.instance.rageAbility = PlayerPrefs.GetString("RageAbility");
 	}
 
 	//equips current armor on player which has already been purchased
@@ -1250,7 +1251,7 @@ public class UIManager : MonoBehaviour
 	/// <summary>
 	/// Picks a single game-over subpanel and hides all the others. The checks run in order, so the
 	/// first match wins. The revive offer (panel 8) takes priority whenever FreeRevive has not been
-	/// bought and canSkipRevive is false.
+	/// bought, canSkipRevive is false and the game is not resuming (revive).
 	/// </summary>
 	public void EnableGameOverUI()
 	{
@@ -1266,7 +1267,7 @@ public class UIManager : MonoBehaviour
 								}
 						}
 			
-						if(!PlayerPrefs.HasKey("FreeRevive") && !canSkipRevive)
+						if(!PlayerPrefs.HasKey("FreeRevive") && !canSkipRevive && !revive)
 						{
 								gameOverPanels[8].SetActive(true);
 				
@@ -2087,7 +2088,7 @@ public class UIManager : MonoBehaviour
 			//if weapon is equipped, set text to Equipped
 			if(PlayerPrefs.GetInt("CurrentWeapon_" + GameManager.instance.activePlayer) == weaponCount)
 			{
-				if(PlayerPrefs.HasKey("Weapon_" + GameManager.instance.activePlayer + weaponCount))
+				if(PlayerPrefs.HasKey("Weapon" + weaponCount + "_" + GameManager.instance.activePlayer))
 				{
 						weaponLabelLevel.GetComponent<UILabel>().text = "Equipped";
 				}
@@ -2808,7 +2809,7 @@ public class UIManager : MonoBehaviour
 				//High Score
 				if(PlayerPrefs.HasKey("Score"))
 				{
-						statLabels[0].GetComponent<UILabel>().text = Localization.instance.Get("stat2") + " " + PlayerPrefs.GetFloat("Score");
+						statLabels[0].GetComponent<UILabel>().text = Localization.instance.Get("stat2") + " " + PlayerPrefs.GetInt("Score");
 				}
 				else
 				{
@@ -3257,7 +3258,7 @@ public class UIManager : MonoBehaviour
 		
 		gameOverPanels[5].transform.localPosition = new Vector3(-1000f, gameOverPanels[5].transform.localPosition.y, gameOverPanels[5].transform.localPosition.z);
 		startPosRewards = gameOverPanels[5].transform.localPosition;
-		endPosRewards = new Vector3(0f, gameOverPanels[5].transform.localPosition.y, gameOverPanels[6].transform.localPosition.z);
+		endPosRewards = new Vector3(0f, gameOverPanels[5].transform.localPosition.y, gameOverPanels[5].transform.localPosition.z);
 		
 			float lerpSpeed = goDuration;
 			float t = 0f;

@@ -58,9 +58,10 @@ public class XPManager : MonoBehaviour
 			}
 			else
 			{
-				// With no saved xp the slider shows 0.1 but xp itself stays 0, so the bar and the
-				// real value differ until the first gain.
+				// With no saved xp the slider shows 0.1 and xp starts at 0, so a hero selected later
+				// does not keep the previous hero's xp.
 				xpSlider.sliderValue = 0.1f;
+				xp = 0;
 			}
 			
 		}
@@ -85,6 +86,7 @@ public class XPManager : MonoBehaviour
 			else
 			{
 				xpSlider.sliderValue = 0.1f;
+				xp = 0;
 			}
 		}
 		// Cache level in UI

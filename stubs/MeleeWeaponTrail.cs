@@ -1,0 +1,6 @@
+// Stand-in for the MeleeWeaponTrail script (a sword's trail effect): only its type is used.
+using UnityEngine;
+
+public class MeleeWeaponTrail : MonoBehaviour
+{
+}
