@@ -1,0 +1,134 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The faults that showed in play, each through the screen where a player meets it.
+/// </summary>
+public class Faults
+{
+	static void Sting(System.Action more = null)
+	{
+		Player.Start(1, () =>
+		{
+			PlayerPrefs.SetString("Language", "English");
+			PlayerPrefs.SetString("ActivePlayer", "Sting");
+			PlayerPrefs.SetInt("Sting", 1);
+			PlayerPrefs.SetString("Tutorial", "Tutorial");
+			if (more != null)
+			{
+				more();
+			}
+		});
+	}
+
+	static string Label(string name)
+	{
+		return Player.Get<UILabel>(name).text;
+	}
+
+	[Fact]
+	public void ArmorUpgradePanelShowsWhatTheUpgradeGives()
+	{
+		Sting(() => PlayerPrefs.SetInt("Armor1Level_Sting", 2));
+		Player.Type("click Button_Menu", "click Button_Armor", "click Button_Right", "click Button_UpgradeArmor");
+		Assert.Equal("4", Label("armorUpgrades[3]"));
+		Player.Type("click Button_BackArmorUpgrade", "click Button_Right", "click Button_UpgradeArmor");
+		Assert.Equal("5", Label("armorUpgrades[3]"));
+		Assert.Equal("3(+1)", Label("armorUpgrades[4]"));
+		Assert.Equal(Color.white, Player.Get<UILabel>("armorUpgrades[3]").color);
+		Assert.Equal(Color.green, Player.Get<UILabel>("armorUpgrades[4]").color);
+
+		Player.Start(1, () =>
+		{
+			PlayerPrefs.SetString("Language", "French");
+			PlayerPrefs.SetString("ActivePlayer", "Lioness");
+			PlayerPrefs.SetInt("Lioness", 1);
+			PlayerPrefs.SetInt("Armor0Level_Lioness", 2);
+		});
+		Player.Type("click Button_Menu", "click Button_Armor", "click Button_UpgradeArmor");
+		Assert.Equal(Localization.instance.Get("armor13"), Label("armorUpgrades[2]"));
+	}
+
+	[Fact]
+	public void ResumingFromPauseCountsDownInsteadOfOfferingARevive()
+	{
+		Sting();
+		Player.Type("click Button_Menu", "click Button_PlayGameFromMenu", "click Button_Pause", "click Button_Resume");
+		Assert.False(Player.Find("gameOverPanels[8]").activeSelf);
+		Assert.True(Player.Find("gameOverPanels[2]").activeSelf);
+	}
+
+	[Fact]
+	public void AbilityDeclinedInTheConfirmPanelIsNotSaved()
+	{
+		Sting(() =>
+		{
+			PlayerPrefs.SetString("RageAbility", "Protection");
+			PlayerPrefs.SetInt("FrenziedBlade", 1);
+		});
+		Player.Type("click Button_Menu", "click Button_Abilities", "click Button_Ability2", "click Button_NoAbility");
+		Assert.Equal("Protection", PlayerPrefs.GetString("RageAbility"));
+	}
+
+	[Fact]
+	public void SelectingAHeroKeepsTheSavedAbilityAndStartsTheNewHerosXPAtZero()
+	{
+		Sting(() =>
+		{
+			PlayerPrefs.SetString("RageAbility", "Faedora");
+			PlayerPrefs.SetFloat("Experience_Sting", 0.9f);
+			PlayerPrefs.SetInt("Lioness", 1);
+		});
+		Player.Type("click Button_Menu", "click Button_Characters", "click Button_MoveCharacterRight", "wait 1.5", "click Button_SelectCharacter");
+		Assert.Equal("Lioness", PlayerPrefs.GetString("ActivePlayer"));
+		Assert.Equal("Faedora", PlayerPrefs.GetString("RageAbility"));
+		Assert.Equal("Faedora", RageManager.instance.rageAbility);
+		Player.Type("call XPManager AddExperience");
+		Assert.True(PlayerPrefs.GetFloat("Experience_Lioness") < 0.5f);
+	}
+
+	[Fact]
+	public void VIPGemsStayAfterTheNextGemOfARun()
+	{
+		Sting(() => PlayerPrefs.SetInt("GemTotal", 5));
+		com.dataeye.apptutti.supersdk.SuperSDK.getInstance().AnswerPaidForTest(true);
+		Player.Type("click Button_StoreMenu", "click Button_Item3_VIP", "wait 0.2", "call CoinManager AddGem");
+		Assert.Equal(306, PlayerPrefs.GetInt("GemTotal"));
+	}
+
+	[Fact]
+	public void SavedLanguageIsKeptAtTheNextStart()
+	{
+		Player.Start(0, () => PlayerPrefs.SetString("Language", "German"));
+		Assert.Equal("German", Localization.instance.currentLanguage);
+		Assert.Equal("German", PlayerPrefs.GetString("Language"));
+	}
+
+	[Fact]
+	public void LevelUpRewardPanelStaysInItsOwnPlane()
+	{
+		Sting();
+		Player.Find("gameOverPanels[5]").transform.localPosition = new Vector3(0f, 10f, 3f);
+		Player.Find("gameOverPanels[6]").transform.localPosition = new Vector3(0f, 20f, 9f);
+		Player.Type("call UIManager LevelUpReward", "wait 3");
+		Assert.Equal(new Vector3(0f, 10f, 3f), Player.Find("gameOverPanels[5]").transform.localPosition);
+	}
+
+	[Fact]
+	public void WeaponsScreenSaysTheWornWeaponIsEquipped()
+	{
+		Sting();
+		Player.Type("click Button_Menu", "click Button_Weapons");
+		Assert.Equal("Equipped", UIManager.instance.weaponLabelLevel.GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void ReviveAchievementNeedsNineRevives()
+	{
+		Sting();
+		Player.Type("set ChallengesManager ChallengesManager.reviveCount 4", "call GameCenterAchievements SubmitAchievements");
+		Assert.False(PlayerPrefs.HasKey("Achievement_revive9"));
+		Player.Type("set ChallengesManager ChallengesManager.reviveCount 9", "call GameCenterAchievements SubmitAchievements");
+		Assert.True(PlayerPrefs.HasKey("Achievement_revive9"));
+	}
+}
