@@ -90,7 +90,7 @@ namespace UnityEngine
 
 	public static class GUILayout
 	{
-		// Nothing is drawn; NGUIDebug's lines are already in the output as they were logged.
+		// Nothing is drawn: there is no screen.
 		public static void Label(string text)
 		{
 		}
