@@ -1,0 +1,254 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 7: the main scene's boot and the menus (J07-J09, J11-J15), typed as a player would.
+/// </summary>
+public class MenuJobs
+{
+	// A saved game with Lioness as the hero and the tutorial done; more adds keys.
+	static void Lioness(System.Action more = null)
+	{
+		Player.Start(1, () =>
+		{
+			PlayerPrefs.SetString("Language", "English");
+			PlayerPrefs.SetString("ActivePlayer", "Lioness");
+			PlayerPrefs.SetInt("Lioness", 1);
+			PlayerPrefs.SetInt("Level_Lioness", 3);
+			PlayerPrefs.SetFloat("Experience_Lioness", 0.4f);
+			PlayerPrefs.SetInt("Tutorial", 1);
+			if (more != null)
+			{
+				more();
+			}
+		});
+	}
+
+	static string Text(string name)
+	{
+		return Player.Get<UILabel>(name).text;
+	}
+
+	static string L(string key)
+	{
+		return Localization.instance.Get(key);
+	}
+
+	[Fact]
+	public void J07_BootLoadsTheWalletAndTheSavedHeroWithItsArmorAndWeapon()
+	{
+		Lioness(() =>
+		{
+			PlayerPrefs.SetInt("CurrentArmor_Lioness", 1);
+			PlayerPrefs.SetInt("CurrentWeapon_Lioness", 2);
+			PlayerPrefs.SetInt("Damage_Lioness", 3);
+			PlayerPrefs.SetInt("Thievery_Lioness", 2);
+		});
+		Assert.Equal(0, PlayerPrefs.GetInt("CoinTotal"));
+		Assert.Equal(5, PlayerPrefs.GetInt("GemTotal"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Life_Lioness"));
+		Assert.Equal(L("armor2") + "1", Text("labelHP"));
+		Assert.Equal("3", Text("levelLabel"));
+		Assert.Equal(0.4f, Player.Get<UISlider>("xpSlider").sliderValue);
+		Assert.Equal(3, Player_Battle.instance.damage);
+		Assert.Equal(2, CoinManager.instance.thievery);
+		Assert.True(Player.Find("playerArmorL[1]").activeSelf);
+		Assert.False(Player.Find("playerArmorL[0]").activeSelf);
+		Assert.True(Player.Find("playerWeapons_L2[4]").activeSelf && Player.Find("playerWeapons_L2[5]").activeSelf);
+		Assert.False(Player.Find("playerWeapons_L2[0]").activeSelf);
+	}
+
+	[Fact]
+	public void J07_AHeroWithNothingSavedGetsTheDefaults()
+	{
+		Player.Start(1, () =>
+		{
+			PlayerPrefs.SetString("ActivePlayer", "Sting");
+			PlayerPrefs.SetInt("Sting", 1);
+		});
+		Assert.Equal(1, PlayerPrefs.GetInt("Life_Sting"));
+		Assert.Equal("1", Text("levelLabel"));
+		Assert.Equal(0.1f, Player.Get<UISlider>("xpSlider").sliderValue);
+		Assert.Equal(1, Player_Battle.instance.damage);
+		Assert.Equal(0, CoinManager.instance.thievery);
+		Assert.True(Player.Find("playerArmorS[0]").activeSelf);
+	}
+
+	[Fact]
+	public void J08_VipGetsTwentyFiveGemsOnTheDaysFirstStartOnly()
+	{
+		string today = "VIP_" + System.DateTime.Today.ToString("yyyy/MM/dd");
+		Lioness(() =>
+		{
+			PlayerPrefs.SetInt("VIP", 1);
+			PlayerPrefs.SetInt("GemTotal", 10);
+		});
+		Assert.Equal(35, PlayerPrefs.GetInt("GemTotal"));
+		Assert.True(PlayerPrefs.HasKey(today));
+
+		Lioness(() =>
+		{
+			PlayerPrefs.SetInt("VIP", 1);
+			PlayerPrefs.SetInt("GemTotal", 35);
+			PlayerPrefs.SetInt(today, 0);
+		});
+		Assert.Equal(35, PlayerPrefs.GetInt("GemTotal"));
+		Assert.Equal(35, CoinManager.instance.gemCount);
+	}
+
+	[Fact]
+	public void J09_MenuShowsTheSavedCountersAndPlayStartsARun()
+	{
+		Lioness(() =>
+		{
+			PlayerPrefs.SetInt("CoinTotal", 120);
+			PlayerPrefs.SetInt("GemTotal", 7);
+		});
+		List<string> menu = Player.Type("click Button_Menu");
+		Assert.Contains("shown UI_Menu", menu);
+		Assert.Contains("hidden UI_Main", menu);
+		Assert.Equal("120", Text("Coins_Menu"));
+		Assert.Equal("7", Text("Gems_Menu"));
+		Assert.Equal("0/3", Text("menuLabel"));
+		List<string> play = Player.Type("click Button_PlayGameFromMenu");
+		Assert.Contains("shown UI_Game", play);
+		Assert.Contains("hidden UI_Menu", play);
+		Assert.Equal("Running", Player_Controller.instance.state);
+	}
+
+	[Fact]
+	public void J11_OptionsShowTheSavedSettingsAndBackSavesTheSliders()
+	{
+		Lioness(() => PlayerPrefs.SetFloat("Sensitivity", 0.7f));
+		Player.Type("click Button_Menu", "click Button_Options");
+		Assert.Equal(0.7f, Player.Get<UISlider>("optionSliders[0]").sliderValue);
+		Assert.Equal(1f, Player.Get<UISlider>("optionSliders[1]").sliderValue);
+		Assert.Equal(1f, Player.Get<UISlider>("optionSliders[2]").sliderValue);
+		Assert.False(Player.Get<UICheckbox>("checkBox").isChecked);
+		Player.Type("set optionSliders[1] UISlider.sliderValue 0.3");
+		Assert.Equal(new[] { "shown optionsPanels[1]", "hidden optionsPanels[0]" }, Player.Type("click Button_Credits"));
+		Assert.Equal(new[] { "shown optionsPanels[0]", "hidden optionsPanels[1]" }, Player.Type("click Button_BackCredits"));
+		Assert.Contains("shown UI_Menu", Player.Type("click Button_BackOptions"));
+		Assert.Equal(0.7f, PlayerPrefs.GetFloat("Sensitivity"));
+		Assert.Equal(0.3f, PlayerPrefs.GetFloat("MusicVolume"));
+		Assert.Equal(1f, PlayerPrefs.GetFloat("SoundVolume"));
+	}
+
+	[Fact]
+	public void J12_StatsShowTheSavedRecordsAndTheHerosLevel()
+	{
+		Lioness(() =>
+		{
+			PlayerPrefs.SetInt("Score", 1200);
+			PlayerPrefs.SetInt("MostCoins", 80);
+			PlayerPrefs.SetInt("TotalCoinsStat", 300);
+		});
+		Player.Type("click Button_Menu", "click Button_Stats");
+		Assert.Equal(L("stat2") + " 1200", Text("statLabels[0]"));
+		Assert.Equal(L("stat3") + " 80", Text("statLabels[1]"));
+		Assert.Equal(L("stat7") + " 300", Text("statLabels[4]"));
+		Assert.Equal(L("stat11") + " 3", Text("statLabels[6]"));
+		Assert.Equal(0.4f, Player.Get<UISlider>("statLabels[7]").sliderValue);
+		Assert.Equal("40%", Text("statLabels[8]"));
+	}
+
+	[Fact]
+	public void J13_ChallengePagesSwitchTabsAndCameraAndShowTheProgress()
+	{
+		Lioness(() =>
+		{
+			PlayerPrefs.SetString("FrenziedBlade", "FrenziedBlade");
+			PlayerPrefs.SetInt("Armor_Lioness1", 1);
+			PlayerPrefs.SetInt("Weapon1_Lioness", 1);
+		});
+		Transform cam = Player.Find("challengesViewCam").transform;
+		Color grey = new Color(128f / 255f, 128f / 255f, 128f / 255f, 1f);
+		Player.Type("click Button_Menu", "click Button_Challenges");
+		Assert.True(Player.Find("UI_Challenges").activeSelf);
+		Assert.Equal(new[] { "1/5", "1/4", "1/10" }, new[] { Text("progressLabels[0]"), Text("progressLabels[1]"), Text("progressLabels[2]") });
+		Assert.Equal(4980f, cam.localPosition.y);
+		Assert.Equal(grey, Player.Get<UISprite>("challengePanel[3]Sprite").color);
+		Assert.False(Player.Get<Collider>("challengePanel[3]").enabled);
+		Assert.Equal(new[] { "shown challengePanel[0]", "hidden challengePanel[1]" }, Player.Type("click Button_Bonus"));
+		Assert.Equal(5285f, cam.localPosition.y);
+		Assert.Equal(grey, Player.Get<UISprite>("challengePanel[2]Sprite").color);
+		Assert.Equal(new[] { "hidden challengePanel[0]", "shown challengePanel[1]" }, Player.Type("click Button_Legendary"));
+		Assert.Equal(4980f, cam.localPosition.y);
+		Assert.Contains("shown UI_Menu", Player.Type("click Button_BackChallenges"));
+	}
+
+	[Fact]
+	public void J14_CharacterScreenSlidesToAnOwnedHeroAndSelectsIt()
+	{
+		Lioness(() =>
+		{
+			PlayerPrefs.SetInt("Sting", 1);
+			PlayerPrefs.SetInt("Level_Sting", 5);
+			PlayerPrefs.SetInt("Life_Sting", 3);
+			PlayerPrefs.SetInt("CurrentArmor_Sting", 2);
+		});
+		Player.Type("click Button_Menu", "click Button_Characters");
+		Assert.Equal(L("char4"), Text("characterTitle"));
+		Assert.Equal(Vector3.zero, Player.Find("characterIcon[1]").transform.localPosition);
+		Player.Type("click Button_MoveCharacterLeft", "wait 1.2");
+		Assert.Equal(L("char3"), Text("characterTitle"));
+		Assert.Equal(L("char1"), Text("characterSelectLabel"));
+		Assert.False(Player.Find("locks[1]").activeSelf);
+		Assert.Equal(-107.778f, Player.Find("characterIcon[0]").transform.position.x, 3);
+		List<string> select = Player.Type("click Button_SelectCharacter");
+		Assert.Contains("anim characterIcon[0]: Taunt", select);
+		Assert.Contains("sound voice", select);
+		Assert.Equal("Sting", PlayerPrefs.GetString("ActivePlayer"));
+		Assert.Equal("5", Text("levelLabel"));
+		Assert.Equal(L("armor2") + "3", Text("labelHP"));
+		Assert.True(Player.Find("playerArmorS[2]").activeSelf);
+		Assert.False(Player.Find("playerArmorL[0]").activeSelf);
+	}
+
+	[Fact]
+	public void J14_AHeroNotOwnedIsLockedAndOpensTheStoreUnlessTheOtherReachedLevelTen()
+	{
+		Lioness();
+		Player.Type("click Button_Menu", "click Button_Characters", "click Button_MoveCharacterRight", "wait 1.2");
+		Assert.Equal(L("char2"), Text("characterSelectLabel"));
+		Assert.True(Player.Find("locks[1]").activeSelf);
+		List<string> select = Player.Type("click Button_SelectCharacter");
+		Assert.Contains("shown UI_Store", select);
+		Assert.Contains("hidden UI_Characters", select);
+		Assert.Equal("Lioness", GameManager.instance.activePlayer);
+
+		Lioness(() => PlayerPrefs.SetInt("Level_Lioness", 10));
+		Player.Type("click Button_Menu", "click Button_Characters");
+		Assert.True(PlayerPrefs.HasKey("Sting"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level_Sting"));
+	}
+
+	[Fact]
+	public void J15_FirstRunChoosesAHeroThenTheRunBegins()
+	{
+		Player.Start(1, () => PlayerPrefs.SetString("Language", "English"));
+		Player.Type("click Button_Menu", "click Button_PlayGameFromMenu");
+		Assert.True(Player.Find("PlayerChoose").activeSelf);
+		Assert.False(Player.Find("UI_Game").activeSelf);
+		Assert.Contains("shown UI_NewGame", Player.Type("wait 2.1"));
+		Player.Type("click Button_Sting");
+		Assert.Equal(L("intro5"), Text("choiceLabel"));
+		Player.Type("click Button_NoCharacter");
+		Assert.Null(GameManager.instance.activePlayer);
+		Assert.True(Player.Find("Button_Lioness").activeSelf);
+		Player.Type("click Button_Lioness", "click Button_YesCharacter");
+		Assert.Equal(1, PlayerPrefs.GetInt("Lioness"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level_Lioness"));
+		Assert.Equal("Lioness", PlayerPrefs.GetString("ActivePlayer"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Weapon0_Lioness"));
+		Assert.Equal("Protection", PlayerPrefs.GetString("RageAbility"));
+		Assert.False(Player.Find("UI_NewGame").activeSelf);
+		Player.Type("wait 3");
+		Assert.True(Camera.main.transform.position.x > -107.7f);
+		List<string> run = Player.Type("wait 4.5");
+		Assert.Contains("shown UI_Game", run);
+		Assert.Contains("hidden PlayerChoose", run);
+		Assert.Equal("Running", Player_Controller.instance.state);
+	}
+}
