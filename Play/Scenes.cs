@@ -462,12 +462,13 @@ public static class Scenes
 			button.playerIconGO = ui.iconArmor;
 			colliders.Add(button.GetComponent<Collider>());
 		}
-		colliders.Add(Sub("Button_UpgradeArmor", panel).GetComponent<Collider>());
+		GameObject upgradeButton = Tab("Button_UpgradeArmor", panel);
+		colliders.Add(Sub("Button_UpgradeArmor", panel, null, upgradeButton).GetComponent<Collider>());
 		colliders.Add(Sub("Button_BackArmor", panel, menu).GetComponent<Collider>());
 		ui.armorButtonColliders = colliders.ToArray();
 
-		// [0] the upgrade panel holding the labels and the confirm buttons; [9] and [10] have a
-		// collider and a child 0 sprite; [8] is not used.
+		// [0] the upgrade panel holding the labels and the confirm buttons; [9] and [10] the screen's
+		// upgrade button (greyed when the armor is complete, restored on opening and browsing); [8] is not used.
 		ui.armorUpgrades = new GameObject[14];
 		ui.armorUpgrades[0] = Panel("armorUpgrades[0]", panel, false);
 		Transform upgrade = ui.armorUpgrades[0].transform;
@@ -477,7 +478,7 @@ public static class Scenes
 		{
 			if (i == 9 || i == 10)
 			{
-				ui.armorUpgrades[i] = Tab("armorUpgrades[" + i + "]", i == 9 ? upgrade : panel);
+				ui.armorUpgrades[i] = upgradeButton;
 			}
 			else if (i == 8)
 			{
