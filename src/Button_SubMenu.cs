@@ -133,6 +133,10 @@ public class Button_SubMenu : MonoBehaviour {
                 break;
 
             case "Button_Free":
+                UIManager.instance.storeAssets[1].gameObject.SetActive(true);
+                UIManager.instance.storeAssets[0].gameObject.SetActive(false);
+                UIManager.instance.storeAssets[4].GetChild(0).GetComponent<UISprite>().color = Color.white;
+                UIManager.instance.storeAssets[3].GetChild(0).GetComponent<UISprite>().color = new Color(128.0f / 255.0f, 128.0f / 255.0f, 128.0f / 255.0f, 1.0f);
                 break;
                 
             case "Button_BackPurchase":
@@ -2552,10 +2556,12 @@ public class Button_SubMenu : MonoBehaviour {
 
             case "Button_LikeFacebook":
 
+                FreeOffersManager.instance.rewardFacebook = true;
                 break;
 
             case "Button_FollowTwitter":
 
+                FreeOffersManager.instance.rewardTwitter = true;
                 break;
 
             case "Button_WatchVideo":

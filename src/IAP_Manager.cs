@@ -44,6 +44,7 @@ public class IAP_Manager : MonoBehaviour, SuperPayCallback
 
         if (result)
         {
+            CachePrefs();
             switch (payIndex)
             {
                 case 1: // Buy 1st Purchase Promo
