@@ -85,6 +85,11 @@ public class GameManager : MonoBehaviour
 		Time.timeScale = 1f;
 		UIManager.instance.DisableGameOverUI();
 		UIManager.instance.EnableGameUI();
+		if(tutorial)
+		{
+			// The tutorial prompts sit in UI_Tutorial; step 9 hides it again.
+			UIManager.instance.EnableTutorialUI();
+		}
 	}
 
 	/// <summary>
