@@ -3436,6 +3436,8 @@ public class UIManager : MonoBehaviour
 			// Written only at the end. If this coroutine is stopped or the scene ends first, the
 			// reward is not saved.
 			PlayerPrefs.SetInt("CoinTotal", coin);
+			// The menus' purchases spend CoinManager's total, so the reward goes there too.
+			CoinManager.instance.coinTotal += coin - start;
 	}
 	
 	/// <summary>
