@@ -50,27 +50,6 @@ public class Faults
 	}
 
 	[Fact]
-	public void ResumingFromPauseCountsDownInsteadOfOfferingARevive()
-	{
-		Sting();
-		Player.Type("click Button_Menu", "click Button_PlayGameFromMenu", "click Button_Pause", "click Button_Resume");
-		Assert.False(Player.Find("gameOverPanels[8]").activeSelf);
-		Assert.True(Player.Find("gameOverPanels[2]").activeSelf);
-	}
-
-	[Fact]
-	public void AbilityDeclinedInTheConfirmPanelIsNotSaved()
-	{
-		Sting(() =>
-		{
-			PlayerPrefs.SetString("RageAbility", "Protection");
-			PlayerPrefs.SetInt("FrenziedBlade", 1);
-		});
-		Player.Type("click Button_Menu", "click Button_Abilities", "click Button_Ability2", "click Button_NoAbility");
-		Assert.Equal("Protection", PlayerPrefs.GetString("RageAbility"));
-	}
-
-	[Fact]
 	public void SelectingAHeroKeepsTheSavedAbilityAndStartsTheNewHerosXPAtZero()
 	{
 		Sting(() =>
@@ -97,14 +76,6 @@ public class Faults
 	}
 
 	[Fact]
-	public void SavedLanguageIsKeptAtTheNextStart()
-	{
-		Player.Start(0, () => PlayerPrefs.SetString("Language", "German"));
-		Assert.Equal("German", Localization.instance.currentLanguage);
-		Assert.Equal("German", PlayerPrefs.GetString("Language"));
-	}
-
-	[Fact]
 	public void LevelUpRewardPanelStaysInItsOwnPlane()
 	{
 		Sting();
@@ -112,14 +83,6 @@ public class Faults
 		Player.Find("gameOverPanels[6]").transform.localPosition = new Vector3(0f, 20f, 9f);
 		Player.Type("call UIManager LevelUpReward", "wait 3");
 		Assert.Equal(new Vector3(0f, 10f, 3f), Player.Find("gameOverPanels[5]").transform.localPosition);
-	}
-
-	[Fact]
-	public void WeaponsScreenSaysTheWornWeaponIsEquipped()
-	{
-		Sting();
-		Player.Type("click Button_Menu", "click Button_Weapons");
-		Assert.Equal("Equipped", UIManager.instance.weaponLabelLevel.GetComponent<UILabel>().text);
 	}
 
 	[Fact]

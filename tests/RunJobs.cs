@@ -36,6 +36,7 @@ public class RunJobs
 		Assert.Equal(0.0001f, Time.timeScale);
 		Assert.Contains("Button_Pause is not on screen", Player.Type("click Button_Pause"));
 		Assert.Contains("label countDownNumber: " + L("pause10"), Player.Type("click Button_Resume"));
+		Assert.False(Player.Find("gameOverPanels[8]").activeSelf);
 		Assert.Contains("label countDownNumber: " + L("pause11"), Player.Type("wait 1"));
 		Assert.Contains("label countDownNumber: " + L("pause12"), Player.Type("wait 1"));
 		Assert.Equal(0.0001f, Time.timeScale);

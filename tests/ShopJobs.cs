@@ -68,6 +68,7 @@ public class ShopJobs
 		Assert.Contains("shown abilitySetPanel", open);
 		Assert.Contains("hidden abilitySetPanel", Player.Type("click Button_NoAbility"));
 		Assert.Equal("Protection", RageManager.instance.rageAbility);
+		Assert.Equal("Protection", PlayerPrefs.GetString("RageAbility"));
 		List<string> yes = Player.Type("click Button_Ability2", "click Button_YesAbility");
 		Assert.Contains("label ability[1]: Current Ability", yes);
 		Assert.Contains("label ability[0]: Tap to Equip", yes);
@@ -81,7 +82,9 @@ public class ShopJobs
 	public void J19_WeaponsScreenBrowsesNamesStatsAndPricesWithinItsEnds()
 	{
 		Start("Sting", 0, () => PlayerPrefs.SetInt("Weapon1_Sting", 1));
-		Assert.Contains("label weaponLabels[0]: Iron Sword", Player.Type("click Button_Menu", "click Button_Weapons"));
+		List<string> open = Player.Type("click Button_Menu", "click Button_Weapons");
+		Assert.Contains("label weaponLabels[0]: Iron Sword", open);
+		Assert.Equal("Equipped", UIManager.instance.weaponLabelLevel.GetComponent<UILabel>().text);
 		Assert.Empty(Player.Type("click Button_Left"));
 		List<string> owned = Player.Type("click Button_Right");
 		Assert.Contains("shown weapons[1]", owned);
