@@ -6,35 +6,15 @@ using Xunit;
 /// </summary>
 public class Faults
 {
-	static void Sting(System.Action more = null)
-	{
-		Player.Start(1, () =>
-		{
-			PlayerPrefs.SetString("Language", "English");
-			PlayerPrefs.SetString("ActivePlayer", "Sting");
-			PlayerPrefs.SetInt("Sting", 1);
-			PlayerPrefs.SetString("Tutorial", "Tutorial");
-			if (more != null)
-			{
-				more();
-			}
-		});
-	}
-
-	static string Label(string name)
-	{
-		return Player.Get<UILabel>(name).text;
-	}
-
 	[Fact]
 	public void ArmorUpgradePanelShowsWhatTheUpgradeGives()
 	{
-		Sting(() => PlayerPrefs.SetInt("Armor1Level_Sting", 2));
+		Player.StartAs("Sting", false, () => PlayerPrefs.SetInt("Armor1Level_Sting", 2));
 		Player.Type("click Button_Menu", "click Button_Armor", "click Button_Right", "click Button_UpgradeArmor");
-		Assert.Equal("4", Label("armorUpgrades[3]"));
+		Assert.Equal("4", Player.Text("armorUpgrades[3]"));
 		Player.Type("click Button_BackArmorUpgrade", "click Button_Right", "click Button_UpgradeArmor");
-		Assert.Equal("5", Label("armorUpgrades[3]"));
-		Assert.Equal("3(+1)", Label("armorUpgrades[4]"));
+		Assert.Equal("5", Player.Text("armorUpgrades[3]"));
+		Assert.Equal("3(+1)", Player.Text("armorUpgrades[4]"));
 		Assert.Equal(Color.white, Player.Get<UILabel>("armorUpgrades[3]").color);
 		Assert.Equal(Color.green, Player.Get<UILabel>("armorUpgrades[4]").color);
 
@@ -46,13 +26,13 @@ public class Faults
 			PlayerPrefs.SetInt("Armor0Level_Lioness", 2);
 		});
 		Player.Type("click Button_Menu", "click Button_Armor", "click Button_UpgradeArmor");
-		Assert.Equal(Localization.instance.Get("armor13"), Label("armorUpgrades[2]"));
+		Assert.Equal(Localization.instance.Get("armor13"), Player.Text("armorUpgrades[2]"));
 	}
 
 	[Fact]
 	public void SelectingAHeroKeepsTheSavedAbilityAndStartsTheNewHerosXPAtZero()
 	{
-		Sting(() =>
+		Player.StartAs("Sting", false, () =>
 		{
 			PlayerPrefs.SetString("RageAbility", "Faedora");
 			PlayerPrefs.SetFloat("Experience_Sting", 0.9f);
@@ -69,7 +49,7 @@ public class Faults
 	[Fact]
 	public void VIPGemsStayAfterTheNextGemOfARun()
 	{
-		Sting(() => PlayerPrefs.SetInt("GemTotal", 5));
+		Player.StartAs("Sting", false, () => PlayerPrefs.SetInt("GemTotal", 5));
 		com.dataeye.apptutti.supersdk.SuperSDK.getInstance().AnswerPaidForTest(true);
 		Player.Type("click Button_StoreMenu", "click Button_Item3_VIP", "wait 0.2", "call CoinManager AddGem");
 		Assert.Equal(306, PlayerPrefs.GetInt("GemTotal"));
@@ -78,7 +58,7 @@ public class Faults
 	[Fact]
 	public void LevelUpRewardPanelStaysInItsOwnPlane()
 	{
-		Sting();
+		Player.StartAs("Sting", false);
 		Player.Find("gameOverPanels[5]").transform.localPosition = new Vector3(0f, 10f, 3f);
 		Player.Find("gameOverPanels[6]").transform.localPosition = new Vector3(0f, 20f, 9f);
 		Player.Type("call UIManager LevelUpReward", "wait 3");
@@ -88,7 +68,7 @@ public class Faults
 	[Fact]
 	public void ReviveAchievementNeedsNineRevives()
 	{
-		Sting();
+		Player.StartAs("Sting", false);
 		Player.Type("set ChallengesManager ChallengesManager.reviveCount 4", "call GameCenterAchievements SubmitAchievements");
 		Assert.False(PlayerPrefs.HasKey("Achievement_revive9"));
 		Player.Type("set ChallengesManager ChallengesManager.reviveCount 9", "call GameCenterAchievements SubmitAchievements");

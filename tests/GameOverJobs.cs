@@ -5,25 +5,6 @@ using Xunit;
 
 public class GameOverJobs
 {
-	// Sting is saved (one life); the run starts from the menu as a player starts it.
-	static void StartRun(bool tutorial, System.Action seed = null)
-	{
-		Player.Start(1, () =>
-		{
-			PlayerPrefs.SetString("ActivePlayer", "Sting");
-			PlayerPrefs.SetInt("Sting", 1);
-			if (!tutorial)
-			{
-				PlayerPrefs.SetString("Tutorial", "Tutorial");
-			}
-			if (seed != null)
-			{
-				seed();
-			}
-		});
-		Player.Type("click Button_Menu", "click Button_PlayGameFromMenu");
-	}
-
 	// The only game-over panel shown.
 	static int OnlyPanel()
 	{
@@ -48,7 +29,7 @@ public class GameOverJobs
 	[Fact]
 	public void J38_CliffFallFreezesTheRunThenTheBoughtFreeReviveIsUsedOnceAndTheNextDeathShowsGameOver()
 	{
-		StartRun(false, () => PlayerPrefs.SetInt("FreeRevive", 0));
+		Player.StartRun("Sting", false, () => PlayerPrefs.SetInt("FreeRevive", 0));
 		List<string> lines = Player.Type("wait 1", "touch DeathSafetyNet Player", "touch DeathSafetyNet Player");
 		Assert.Single(lines.FindAll(l => l == "sound playerFall"));
 		Assert.Contains("anim playerArmorS[0]: FallOffCliff", lines);
@@ -70,7 +51,7 @@ public class GameOverJobs
 	[Fact]
 	public void J38_InTheTutorialDeathRevivesWithoutAGameOverScreen()
 	{
-		StartRun(true);
+		Player.StartRun("Sting", true);
 		List<string> lines = Player.Type("call Player_Life PlayerHit", "wait 1.1");
 		Assert.DoesNotContain("shown UI_GameOver", lines);
 		Assert.Equal("Running", Player_Controller.instance.state);
@@ -81,7 +62,7 @@ public class GameOverJobs
 	[Fact]
 	public void J44_GameOverShowsOnePanelTheFirstRuleThatHoldsPicks()
 	{
-		StartRun(false);
+		Player.StartRun("Sting", false);
 		Player.Type("call Player_Life PlayerHit", "wait 1.1");
 		Assert.True(UIManager.instance.UIPanels[1].activeSelf);
 		Assert.Equal(8, OnlyPanel());
@@ -94,7 +75,7 @@ public class GameOverJobs
 	[Fact]
 	public void J45_SkippingTheOffersFadesTheMusicAndShowsTheResults()
 	{
-		StartRun(false);
+		Player.StartRun("Sting", false);
 		Player.Type("call Player_Life PlayerHit", "wait 1.1", "click Button_NoReviveGO");
 		Assert.Equal(0, OnlyPanel());
 		Player.Type("click Button_SkipSaveMe", "wait 1.1");
@@ -106,7 +87,7 @@ public class GameOverJobs
 	[Fact]
 	public void J45_FailedPurchaseLeadsBackToTheOfferAndAPaidFreeReviveRevivesAtOnce()
 	{
-		StartRun(false);
+		Player.StartRun("Sting", false);
 		Player.Type("call Player_Life PlayerHit", "wait 1.1");
 		List<string> lines = Player.Type("click Button_Item2_Revive", "wait 0.1");
 		Assert.Contains("shown gameOverPanels[4]", lines);
@@ -125,7 +106,7 @@ public class GameOverJobs
 	[Fact]
 	public void J46_ResultsCountUpSaveTheHighScoreAndPayTheLevelRewardIntoTheTotals()
 	{
-		StartRun(false, () =>
+		Player.StartRun("Sting", false, () =>
 		{
 			PlayerPrefs.SetInt("Level_Sting", 1);
 			PlayerPrefs.SetFloat("Experience_Sting", 0.99f);
@@ -151,7 +132,7 @@ public class GameOverJobs
 	[Fact]
 	public void J47_RunAgainStartsANewRunWithTheRunsCountersReset()
 	{
-		StartRun(false, () => PlayerPrefs.SetInt("FreeRevive", 0));
+		Player.StartRun("Sting", false, () => PlayerPrefs.SetInt("FreeRevive", 0));
 		Player.Type("set CoinManager CoinManager.enemyLevel 1", "call CoinManager AddEnemyCoins", "touch DeathSafetyNet Player", "wait 5");
 		DieToResults();
 		List<string> lines = Player.Type("click Button_RunAgain");
@@ -167,7 +148,7 @@ public class GameOverJobs
 	[Fact]
 	public void J47_OnLevelThreeTheRewardPanelLeadsToTheUpgradeHintAndOnToTheMenu()
 	{
-		StartRun(false, () =>
+		Player.StartRun("Sting", false, () =>
 		{
 			PlayerPrefs.SetInt("Level_Sting", 2);
 			PlayerPrefs.SetFloat("Experience_Sting", 0.99f);
@@ -183,7 +164,7 @@ public class GameOverJobs
 	[Fact]
 	public void J48_EachGameOverBanksThatRunsCoinsOnceWithTheRecords()
 	{
-		StartRun(false, () =>
+		Player.StartRun("Sting", false, () =>
 		{
 			PlayerPrefs.SetInt("CoinTotal", 100);
 			PlayerPrefs.SetInt("MostCoins", 2);
@@ -205,7 +186,7 @@ public class GameOverJobs
 	[Fact]
 	public void J49_GameOverSavesEachAchievementWhoseRuleHoldsAndKeepsThoseSaved()
 	{
-		StartRun(false, () =>
+		Player.StartRun("Sting", false, () =>
 		{
 			PlayerPrefs.SetInt("Lioness", 1);
 			PlayerPrefs.SetInt("Level_Sting", 3);

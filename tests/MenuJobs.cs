@@ -10,29 +10,15 @@ public class MenuJobs
 	// A saved game with Lioness as the hero and the tutorial done; more adds keys.
 	static void Lioness(System.Action more = null)
 	{
-		Player.Start(1, () =>
+		Player.StartAs("Lioness", false, () =>
 		{
-			PlayerPrefs.SetString("Language", "English");
-			PlayerPrefs.SetString("ActivePlayer", "Lioness");
-			PlayerPrefs.SetInt("Lioness", 1);
 			PlayerPrefs.SetInt("Level_Lioness", 3);
 			PlayerPrefs.SetFloat("Experience_Lioness", 0.4f);
-			PlayerPrefs.SetInt("Tutorial", 1);
 			if (more != null)
 			{
 				more();
 			}
 		});
-	}
-
-	static string Text(string name)
-	{
-		return Player.Get<UILabel>(name).text;
-	}
-
-	static string L(string key)
-	{
-		return Localization.instance.Get(key);
 	}
 
 	[Fact]
@@ -48,8 +34,8 @@ public class MenuJobs
 		Assert.Equal(0, PlayerPrefs.GetInt("CoinTotal"));
 		Assert.Equal(5, PlayerPrefs.GetInt("GemTotal"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Life_Lioness"));
-		Assert.Equal(L("armor2") + "1", Text("labelHP"));
-		Assert.Equal("3", Text("levelLabel"));
+		Assert.Equal(Player.L("armor2") + "1", Player.Text("labelHP"));
+		Assert.Equal("3", Player.Text("levelLabel"));
 		Assert.Equal(0.4f, Player.Get<UISlider>("xpSlider").sliderValue);
 		Assert.Equal(3, Player_Battle.instance.damage);
 		Assert.Equal(2, CoinManager.instance.thievery);
@@ -68,7 +54,7 @@ public class MenuJobs
 			PlayerPrefs.SetInt("Sting", 1);
 		});
 		Assert.Equal(1, PlayerPrefs.GetInt("Life_Sting"));
-		Assert.Equal("1", Text("levelLabel"));
+		Assert.Equal("1", Player.Text("levelLabel"));
 		Assert.Equal(0.1f, Player.Get<UISlider>("xpSlider").sliderValue);
 		Assert.Equal(1, Player_Battle.instance.damage);
 		Assert.Equal(0, CoinManager.instance.thievery);
@@ -108,9 +94,9 @@ public class MenuJobs
 		List<string> menu = Player.Type("click Button_Menu");
 		Assert.Contains("shown UI_Menu", menu);
 		Assert.Contains("hidden UI_Main", menu);
-		Assert.Equal("120", Text("Coins_Menu"));
-		Assert.Equal("7", Text("Gems_Menu"));
-		Assert.Equal("0/3", Text("menuLabel"));
+		Assert.Equal("120", Player.Text("Coins_Menu"));
+		Assert.Equal("7", Player.Text("Gems_Menu"));
+		Assert.Equal("0/3", Player.Text("menuLabel"));
 		List<string> play = Player.Type("click Button_PlayGameFromMenu");
 		Assert.Contains("shown UI_Game", play);
 		Assert.Contains("hidden UI_Menu", play);
@@ -145,12 +131,12 @@ public class MenuJobs
 			PlayerPrefs.SetInt("TotalCoinsStat", 300);
 		});
 		Player.Type("click Button_Menu", "click Button_Stats");
-		Assert.Equal(L("stat2") + " 1200", Text("statLabels[0]"));
-		Assert.Equal(L("stat3") + " 80", Text("statLabels[1]"));
-		Assert.Equal(L("stat7") + " 300", Text("statLabels[4]"));
-		Assert.Equal(L("stat11") + " 3", Text("statLabels[6]"));
+		Assert.Equal(Player.L("stat2") + " 1200", Player.Text("statLabels[0]"));
+		Assert.Equal(Player.L("stat3") + " 80", Player.Text("statLabels[1]"));
+		Assert.Equal(Player.L("stat7") + " 300", Player.Text("statLabels[4]"));
+		Assert.Equal(Player.L("stat11") + " 3", Player.Text("statLabels[6]"));
 		Assert.Equal(0.4f, Player.Get<UISlider>("statLabels[7]").sliderValue);
-		Assert.Equal("40%", Text("statLabels[8]"));
+		Assert.Equal("40%", Player.Text("statLabels[8]"));
 	}
 
 	[Fact]
@@ -166,7 +152,7 @@ public class MenuJobs
 		Color grey = new Color(128f / 255f, 128f / 255f, 128f / 255f, 1f);
 		Player.Type("click Button_Menu", "click Button_Challenges");
 		Assert.True(Player.Find("UI_Challenges").activeSelf);
-		Assert.Equal(new[] { "1/5", "1/4", "1/10" }, new[] { Text("progressLabels[0]"), Text("progressLabels[1]"), Text("progressLabels[2]") });
+		Assert.Equal(new[] { "1/5", "1/4", "1/10" }, new[] { Player.Text("progressLabels[0]"), Player.Text("progressLabels[1]"), Player.Text("progressLabels[2]") });
 		Assert.Equal(4980f, cam.localPosition.y);
 		Assert.Equal(grey, Player.Get<UISprite>("challengePanel[3]Sprite").color);
 		Assert.False(Player.Get<Collider>("challengePanel[3]").enabled);
@@ -189,19 +175,19 @@ public class MenuJobs
 			PlayerPrefs.SetInt("CurrentArmor_Sting", 2);
 		});
 		Player.Type("click Button_Menu", "click Button_Characters");
-		Assert.Equal(L("char4"), Text("characterTitle"));
+		Assert.Equal(Player.L("char4"), Player.Text("characterTitle"));
 		Assert.Equal(Vector3.zero, Player.Find("characterIcon[1]").transform.localPosition);
 		Player.Type("click Button_MoveCharacterLeft", "wait 1.2");
-		Assert.Equal(L("char3"), Text("characterTitle"));
-		Assert.Equal(L("char1"), Text("characterSelectLabel"));
+		Assert.Equal(Player.L("char3"), Player.Text("characterTitle"));
+		Assert.Equal(Player.L("char1"), Player.Text("characterSelectLabel"));
 		Assert.False(Player.Find("locks[1]").activeSelf);
 		Assert.Equal(-107.778f, Player.Find("characterIcon[0]").transform.position.x, 3);
 		List<string> select = Player.Type("click Button_SelectCharacter");
 		Assert.Contains("anim characterIcon[0]: Taunt", select);
 		Assert.Contains("sound voice", select);
 		Assert.Equal("Sting", PlayerPrefs.GetString("ActivePlayer"));
-		Assert.Equal("5", Text("levelLabel"));
-		Assert.Equal(L("armor2") + "3", Text("labelHP"));
+		Assert.Equal("5", Player.Text("levelLabel"));
+		Assert.Equal(Player.L("armor2") + "3", Player.Text("labelHP"));
 		Assert.True(Player.Find("playerArmorS[2]").activeSelf);
 		Assert.False(Player.Find("playerArmorL[0]").activeSelf);
 	}
@@ -211,7 +197,7 @@ public class MenuJobs
 	{
 		Lioness();
 		Player.Type("click Button_Menu", "click Button_Characters", "click Button_MoveCharacterRight", "wait 1.2");
-		Assert.Equal(L("char2"), Text("characterSelectLabel"));
+		Assert.Equal(Player.L("char2"), Player.Text("characterSelectLabel"));
 		Assert.True(Player.Find("locks[1]").activeSelf);
 		List<string> select = Player.Type("click Button_SelectCharacter");
 		Assert.Contains("shown UI_Store", select);
@@ -233,7 +219,7 @@ public class MenuJobs
 		Assert.False(Player.Find("UI_Game").activeSelf);
 		Assert.Contains("shown UI_NewGame", Player.Type("wait 2.1"));
 		Player.Type("click Button_Sting");
-		Assert.Equal(L("intro5"), Text("choiceLabel"));
+		Assert.Equal(Player.L("intro5"), Player.Text("choiceLabel"));
 		Player.Type("click Button_NoCharacter");
 		Assert.Null(GameManager.instance.activePlayer);
 		Assert.True(Player.Find("Button_Lioness").activeSelf);

@@ -4,22 +4,10 @@ using Xunit;
 
 public class NimusJobs
 {
-	// A saved hero past the tutorial, on a run started from the menu.
-	static void StartRun()
-	{
-		Player.Start(1, () =>
-		{
-			PlayerPrefs.SetString("ActivePlayer", "Sting");
-			PlayerPrefs.SetInt("Sting", 1);
-			PlayerPrefs.SetInt("Tutorial", 1);
-		});
-		Player.Type("click Button_Menu", "click Button_PlayGameFromMenu");
-	}
-
 	[Fact]
 	public void BattleBombsSixTimesThenTwoHitsBringTheLaserAndFinalPhases()
 	{
-		StartRun();
+		Player.StartRun("Sting", false);
 		NimusBattleManager battle = NimusBattleManager.instance;
 		Nimus_Controller nimus = Player.Get<Nimus_Controller>("Nimus");
 		Assert.Contains("sound nimusIgnite", Player.Type("call NimusBattleManager InitiateBattle", "wait 3"));
@@ -44,7 +32,7 @@ public class NimusJobs
 	[Fact]
 	public void BombingStopsForGoodWhenTheHeroStopsRunning()
 	{
-		StartRun();
+		Player.StartRun("Sting", false);
 		Player.Type("call NimusBattleManager InitiateBattle", "set Player Player_Controller.state Idle", "wait 4");
 		Assert.DoesNotContain("sound nimusIgnite", Player.Type("set Player Player_Controller.state Running", "wait 7"));
 		Assert.Equal(0, NimusBattleManager.instance.bombTossCount);
@@ -53,7 +41,7 @@ public class NimusJobs
 	[Fact]
 	public void OnLevelFiveFortySecondsOfRunningAfterTheFirstHitMakeNimusVulnerable()
 	{
-		StartRun();
+		Player.StartRun("Sting", false);
 		Nimus_Controller nimus = Player.Get<Nimus_Controller>("Nimus");
 		Player.Type("set TrackPool TrackPool.RealLevel 5", "call NimusBattleManager NimusHit", "wait 39");
 		Assert.False(nimus.vulnerable);
@@ -66,7 +54,7 @@ public class NimusJobs
 	[Fact]
 	public void ResetFightPutsTheFightBackAndDeactivateNimusHidesHimAfterThreeSeconds()
 	{
-		StartRun();
+		Player.StartRun("Sting", false);
 		Nimus_Controller nimus = Player.Get<Nimus_Controller>("Nimus");
 		Player.Type("call NimusBattleManager NimusHit", "wait 1", "set Nimus Nimus_Controller.vulnerable true", "set Nimus Nimus_Controller.canRun false");
 		Player.Type("call NimusBattleManager ResetFight");
@@ -81,7 +69,7 @@ public class NimusJobs
 	[Fact]
 	public void FinishingBlowWaitsForEachSwipeThenSavesTheKillAndRunsOn()
 	{
-		StartRun();
+		Player.StartRun("Sting", false);
 		Player_Controller hero = Player_Controller.instance;
 		Player.Type("set TrackPool TrackPool.RealLevel 6", "touch TriggerCutscene Player", "wait 1");
 		Assert.True(CameraFade.instance.currentColor.a > 0.9f);
@@ -111,7 +99,7 @@ public class NimusJobs
 	[Fact]
 	public void AfterNimusIsDefeatedTheTriggerTurnsOnNightmareModeWhereLevelFourJumpsBackToTwo()
 	{
-		StartRun();
+		Player.StartRun("Sting", false);
 		List<string> lines = Player.Type("set NimusBattleManager NimusBattleManager.nimusDefeated true", "touch TriggerCutscene Player");
 		Assert.DoesNotContain("shown scenery", lines);
 		Assert.True(GameManager.instance.nightmareMode);

@@ -4,41 +4,17 @@ using Xunit;
 
 public class RunJobs
 {
-	// Sting is saved; the run starts from the menu as a player starts it.
-	static List<string> StartRun(bool tutorial, System.Action seed = null)
-	{
-		Player.Start(1, () =>
-		{
-			PlayerPrefs.SetString("ActivePlayer", "Sting");
-			PlayerPrefs.SetInt("Sting", 1);
-			if (!tutorial)
-			{
-				PlayerPrefs.SetString("Tutorial", "Tutorial");
-			}
-			if (seed != null)
-			{
-				seed();
-			}
-		});
-		return Player.Type("click Button_Menu", "click Button_PlayGameFromMenu");
-	}
-
-	static string L(string key)
-	{
-		return Localization.instance.Get(key);
-	}
-
 	[Fact]
 	public void J30_PauseCountsDownToResumeAndItsConfirmPanelsLeadToMenuOrNewRun()
 	{
-		StartRun(false);
+		Player.StartRun("Sting", false);
 		Assert.Contains("shown UI_Pause", Player.Type("click Button_Pause"));
 		Assert.Equal(0.0001f, Time.timeScale);
 		Assert.Contains("Button_Pause is not on screen", Player.Type("click Button_Pause"));
-		Assert.Contains("label countDownNumber: " + L("pause10"), Player.Type("click Button_Resume"));
+		Assert.Contains("label countDownNumber: " + Player.L("pause10"), Player.Type("click Button_Resume"));
 		Assert.False(Player.Find("gameOverPanels[8]").activeSelf);
-		Assert.Contains("label countDownNumber: " + L("pause11"), Player.Type("wait 1"));
-		Assert.Contains("label countDownNumber: " + L("pause12"), Player.Type("wait 1"));
+		Assert.Contains("label countDownNumber: " + Player.L("pause11"), Player.Type("wait 1"));
+		Assert.Contains("label countDownNumber: " + Player.L("pause12"), Player.Type("wait 1"));
 		Assert.Equal(0.0001f, Time.timeScale);
 		Assert.Contains("shown Button_Pause", Player.Type("wait 1.2"));
 		Assert.Equal(1f, Time.timeScale);
@@ -57,16 +33,16 @@ public class RunJobs
 	[Fact]
 	public void J31_TutorialPromptsRunInTurnThenTheTutorialIsSavedAndItsPanelCloses()
 	{
-		Assert.Contains("shown UI_Tutorial", StartRun(true));
+		Assert.Contains("shown UI_Tutorial", Player.StartRun("Sting", true));
 		for (int i = 0; i < 4; i++)
 		{
 			Assert.Contains("shown tutorialObjects[" + i + "]", Player.Type("call UIManager EnableTutorialObjects", "wait 4"));
 		}
 		Assert.Contains("shown tutorialObjects[5]", Player.Type("call UIManager EnableTutorialObjects"));
 		Assert.Equal(0.0001f, Time.timeScale);
-		Assert.Contains("label tutorial6Label: " + L("tutorial8"), Player.Type("click Button_AttackTutorial", "wait 3"));
+		Assert.Contains("label tutorial6Label: " + Player.L("tutorial8"), Player.Type("click Button_AttackTutorial", "wait 3"));
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Contains("label tutorial6Label: " + L("tutorial10"), Player.Type("call UIManager EnableTutorialObjects", "wait 3", "call UIManager EnableTutorialObjects", "wait 3"));
+		Assert.Contains("label tutorial6Label: " + Player.L("tutorial10"), Player.Type("call UIManager EnableTutorialObjects", "wait 3", "call UIManager EnableTutorialObjects", "wait 3"));
 		Assert.Contains("shown tutorialObjects[8]", Player.Type("call UIManager EnableTutorialObjects", "wait 3"));
 		Assert.Contains("shown tutorialObjects[9]", Player.Type("call UIManager EnableTutorialObjects", "wait 2.1"));
 		Assert.Equal("Tutorial", PlayerPrefs.GetString("Tutorial"));
@@ -77,7 +53,7 @@ public class RunJobs
 	[Fact]
 	public void J32_RageOrbFillsTheMeterAndTheFirstTutorialOrbWaitsForItsButton()
 	{
-		StartRun(true);
+		Player.StartRun("Sting", true);
 		Assert.Equal(new[] { "shown tutorialObjects[4]", "sound powerCollect" }, Player.Type("touch Player RageOrb"));
 		Assert.Equal(0.0001f, Time.timeScale);
 		Player.Type("click Button_RageTutorial");
@@ -90,7 +66,7 @@ public class RunJobs
 	[Fact]
 	public void J33_EnemyLevelHintShowsASecondLaterUnlessTheHeroIsStunned()
 	{
-		StartRun(false);
+		Player.StartRun("Sting", false);
 		Assert.DoesNotContain("shown tutorialObjects[7]", Player.Type("touch EnemyLevelTriggerTutorial Player", "wait 0.9"));
 		Assert.Contains("shown tutorialObjects[7]", Player.Type("wait 0.2"));
 		Assert.Equal(0.0001f, Time.timeScale);
@@ -102,7 +78,7 @@ public class RunJobs
 	[Fact]
 	public void J34_TreasureBoxPaysOncePerOpeningWhileTheHeroAttacks()
 	{
-		StartRun(false);
+		Player.StartRun("Sting", false);
 		CoinManager coins = CoinManager.instance;
 		Assert.Empty(Player.Type("touch AnimatedBox Player"));
 		List<string> lines = Player.Type("set Player Player_Controller.sub_state Attack", "touch AnimatedBox Player");
@@ -125,10 +101,10 @@ public class RunJobs
 	[Fact]
 	public void J34_TreasureBoxGivesFiveCoinsInTheTutorialAndOnARareRollAGem()
 	{
-		StartRun(true);
+		Player.StartRun("Sting", true);
 		Player.Type("set Player Player_Controller.jumpAttack true", "touch AnimatedBox Player");
 		Assert.Equal(5, CoinManager.instance.coinCount);
-		StartRun(false);
+		Player.StartRun("Sting", false);
 		Random.InitState(35);
 		Assert.Contains("sound gemPowerup", Player.Type("set Player Player_Controller.frenziedBlade true", "touch AnimatedBox Player"));
 		Assert.Equal(0, CoinManager.instance.coinCount);
@@ -138,7 +114,7 @@ public class RunJobs
 	[Fact]
 	public void J35_EnemyCoinsCountWithThieveryMultiplierAndThiefAndResetDropsThem()
 	{
-		StartRun(false, () =>
+		Player.StartRun("Sting", false, () =>
 		{
 			PlayerPrefs.SetInt("CoinTotal", 100);
 			PlayerPrefs.SetInt("Thievery_Sting", 2);
@@ -157,7 +133,7 @@ public class RunJobs
 	[Fact]
 	public void J36_ExperienceGrowsByTheLevelsStepTimesItsMultiplierUntilLevelTen()
 	{
-		StartRun(false, () =>
+		Player.StartRun("Sting", false, () =>
 		{
 			PlayerPrefs.SetInt("Level_Sting", 2);
 			PlayerPrefs.SetFloat("Experience_Sting", 0.5f);
@@ -174,16 +150,16 @@ public class RunJobs
 	[Fact]
 	public void J37_HitTakesALifeAndTheLastOneStartsTheDeath()
 	{
-		StartRun(false, () => PlayerPrefs.SetInt("Life_Sting", 2));
-		Assert.Equal(new[] { "label labelHP: " + L("armor2") + 1 }, Player.Type("call Player_Life PlayerHit"));
-		Assert.Contains("label labelHP: " + L("armor2") + 0, Player.Type("call Player_Life PlayerHit"));
+		Player.StartRun("Sting", false, () => PlayerPrefs.SetInt("Life_Sting", 2));
+		Assert.Equal(new[] { "label labelHP: " + Player.L("armor2") + 1 }, Player.Type("call Player_Life PlayerHit"));
+		Assert.Contains("label labelHP: " + Player.L("armor2") + 0, Player.Type("call Player_Life PlayerHit"));
 		Assert.Equal("Dead", Player_Controller.instance.state);
 	}
 
 	[Fact]
 	public void J39_LevelChangeSwitchesMusicOffLevelOneAndDropsTheIntroScenery()
 	{
-		StartRun(false);
+		Player.StartRun("Sting", false);
 		AudioSource music = AudioMusic.instance.GetComponent<AudioSource>();
 		Assert.DoesNotContain("hidden introScenery", Player.Type("touch DeathIntro Player", "wait 6.1"));
 		Assert.Equal(1, TrackPool.instance.CurrentLevel);
@@ -198,7 +174,7 @@ public class RunJobs
 	[Fact]
 	public void J40_NimusVoiceLinesOnItsOwnColliderOnly()
 	{
-		StartRun(false);
+		Player.StartRun("Sting", false);
 		Assert.Equal(new[] { "sound nimbotsAttack" }, Player.Type("touch SoundTrigger Nimus"));
 		Assert.Empty(Player.Type("touch SoundTrigger Player"));
 		Assert.Equal(new[] { "sound nimus_Fool" }, Player.Type("set TrackPool TrackPool.CurrentLevel 6", "touch SoundTrigger Nimus"));
@@ -208,7 +184,7 @@ public class RunJobs
 	[Fact]
 	public void J43_EachParticlePairShowsAndHidesItsEffect()
 	{
-		StartRun(false);
+		Player.StartRun("Sting", false);
 		string[] names = { "Stars", "LevelUp", "Protection", "Coins", "Gem", "Faedora", "Revive", "FavorGods", "Thief", "Land", "Swift", "Leaves", "BossHalo", "Parry" };
 		for (int i = 0; i < names.Length; i++)
 		{

@@ -9,11 +9,8 @@ public class ShopJobs
 {
 	static void Start(string hero, int coins, System.Action more = null)
 	{
-		Player.Start(1, () =>
+		Player.StartAs(hero, false, () =>
 		{
-			PlayerPrefs.SetString("Language", "English");
-			PlayerPrefs.SetString("ActivePlayer", hero);
-			PlayerPrefs.SetInt(hero, 1);
 			PlayerPrefs.SetInt("CoinTotal", coins);
 			if (more != null)
 			{

@@ -8,37 +8,15 @@ using Xunit;
 /// </summary>
 public class StoreJobs
 {
-	static void StartOnMain(System.Action more = null)
-	{
-		Player.Start(1, () =>
-		{
-			PlayerPrefs.SetString("Language", "English");
-			if (more != null)
-			{
-				more();
-			}
-		});
-	}
-
-	static string L(string key)
-	{
-		return Localization.instance.Get(key);
-	}
-
-	static string Label(string name)
-	{
-		return Player.Get<UILabel>(name).text;
-	}
-
 	[Fact]
 	public void StoreOpensOnItsFirstPageWithBoughtOneTimeItemsMarked()
 	{
-		StartOnMain(() => PlayerPrefs.SetInt("DoubleCoins", 2));
+		Player.StartAs(null, true, () => PlayerPrefs.SetInt("DoubleCoins", 2));
 		List<string> lines = Player.Type("click Button_StoreMenu");
 		Assert.Contains("shown UI_Store", lines);
 		Assert.Contains("hidden UI_Main", lines);
-		Assert.Equal(L("store5"), Label("purchaseLabels[0]"));
-		Assert.Equal(L("store62"), Label("purchaseLabels[3]"));
+		Assert.Equal(Player.L("store5"), Player.Text("purchaseLabels[0]"));
+		Assert.Equal(Player.L("store62"), Player.Text("purchaseLabels[3]"));
 		Assert.False(IAP_Manager.instance.buttons[3].enabled);
 		Assert.True(IAP_Manager.instance.buttons[0].enabled);
 		Assert.NotEqual(Color.white, Player.Get<UISprite>("Button_FreeSprite").color);
@@ -56,11 +34,11 @@ public class StoreJobs
 	[Fact]
 	public void PurchaseFromTheStartFailsAndGrantsNothing()
 	{
-		StartOnMain();
+		Player.StartAs(null, true);
 		List<string> lines = Player.Type("click Button_StoreMenu", "click Button_Item10_SackCoins", "wait 0.1");
 		Assert.Contains("sdk: pay 10 to GameManager", lines);
-		Assert.Equal(L("store85"), Label("purchaseTitle[0]"));
-		Assert.Equal(L("store69"), Label("purchaseMessage[0]"));
+		Assert.Equal(Player.L("store85"), Player.Text("purchaseTitle[0]"));
+		Assert.Equal(Player.L("store69"), Player.Text("purchaseMessage[0]"));
 		Assert.True(Player.Find("storeAssets[2]").activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("CoinTotal"));
 	}
@@ -68,12 +46,12 @@ public class StoreJobs
 	[Fact]
 	public void EachPaidItemGrantsWhatItSells()
 	{
-		StartOnMain();
+		Player.StartAs(null, true);
 		SuperSDK.getInstance().AnswerPaidForTest(true);
 		Player.Type("click Button_StoreMenu");
 		System.Func<string, List<string>> buy = item => Player.Type("click " + item, "wait 1", "click Button_BackPurchase");
 
-		Assert.Contains("label purchaseTitle[0]: " + L("store84"), buy("Button_Item11_Lioness"));
+		Assert.Contains("label purchaseTitle[0]: " + Player.L("store84"), buy("Button_Item11_Lioness"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level_Lioness"));
 		buy("Button_Item12_Sting");
 		Assert.Equal(1, PlayerPrefs.GetInt("Level_Sting"));
@@ -88,7 +66,7 @@ public class StoreJobs
 		buy("Button_Item4_DoubleCoins");
 		Assert.Equal(2, CoinManager.instance.multiplier);
 		Assert.All(IAP_Manager.instance.buttons, button => Assert.False(button.enabled));
-		Assert.All(IAP_Manager.instance.purchaseLabels, label => Assert.Equal(L("store62"), label.text));
+		Assert.All(IAP_Manager.instance.purchaseLabels, label => Assert.Equal(Player.L("store62"), label.text));
 
 		buy("Button_Item5_HandfulOfGems");
 		buy("Button_Item6_PouchGems");
@@ -103,19 +81,19 @@ public class StoreJobs
 		Assert.Equal(3600, PlayerPrefs.GetInt("CoinTotal"));
 		Assert.Equal(3600, CoinManager.instance.coinTotal);
 		Assert.Contains("label Coins_Store: 3600", lines);
-		Assert.Contains("label purchaseMessage[0]: " + L("store74") + " 3600 " + L("store76"), lines);
+		Assert.Contains("label purchaseMessage[0]: " + Player.L("store74") + " 3600 " + Player.L("store76"), lines);
 	}
 
 	[Fact]
 	public void PromotionalFirstPurchaseGrantsWithoutPaying()
 	{
-		StartOnMain();
+		Player.StartAs(null, true);
 		Player.Type("click Button_StoreMenu");
 		Assert.False(Player.Find("promoAssets[0]").activeSelf);
 		List<string> lines = Player.Type("call IAP_Manager PromoFirstPurchase");
 		Assert.DoesNotContain(lines, line => line.StartsWith("sdk:"));
-		Assert.Contains("label purchaseTitle[0]: " + L("store84"), lines);
-		Assert.Contains("label purchaseMessage[0]: " + L("store97"), lines);
+		Assert.Contains("label purchaseTitle[0]: " + Player.L("store84"), lines);
+		Assert.Contains("label purchaseMessage[0]: " + Player.L("store97"), lines);
 		Assert.Equal(new[] { 1, 1, 100, 10, 1 }, new[] { PlayerPrefs.GetInt("Level_Sting"), PlayerPrefs.GetInt("Level_Lioness"), PlayerPrefs.GetInt("CoinTotal"), PlayerPrefs.GetInt("GemTotal"), PlayerPrefs.GetInt("FirstPurchase") });
 		Assert.False(IAP_Manager.instance.buttons[0].enabled);
 	}
@@ -123,15 +101,15 @@ public class StoreJobs
 	[Fact]
 	public void SharingPaysFiftyCoinsOncePerNetwork()
 	{
-		StartOnMain();
+		Player.StartAs(null, true);
 		List<string> lines = Player.Type("click Button_StoreMenu", "click Button_Free", "click Button_LikeFacebook", "pause", "resume", "wait 0.5");
 		Assert.Contains("label Coins_Store: 50", lines);
-		Assert.Contains("label Button_LikeFacebookLabel: " + L("store61"), lines);
-		Assert.Contains("label purchaseMessage[0]: " + L("store64"), lines);
+		Assert.Contains("label Button_LikeFacebookLabel: " + Player.L("store61"), lines);
+		Assert.Contains("label purchaseMessage[0]: " + Player.L("store64"), lines);
 		Assert.Equal("fb1101", PlayerPrefs.GetString("fb1101"));
 		Assert.False(FreeOffersManager.instance.socialButtons[0].GetComponent<Collider>().enabled);
 		lines = Player.Type("click Button_BackPurchase", "click Button_Free", "click Button_FollowTwitter", "pause", "resume", "wait 0.5", "resume", "wait 0.5");
-		Assert.Contains("label purchaseMessage[0]: " + L("store65"), lines);
+		Assert.Contains("label purchaseMessage[0]: " + Player.L("store65"), lines);
 		Assert.Equal(100, PlayerPrefs.GetInt("CoinTotal"));
 		Assert.Equal(100, CoinManager.instance.coinTotal);
 	}

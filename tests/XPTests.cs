@@ -6,10 +6,8 @@ public class XPTests
 	[Fact]
 	public void LevelUpIsSavedAtOnceAndItsParticleGoesOffThreeSecondsLater()
 	{
-		Player.Start(1, () =>
+		Player.StartAs("Sting", false, () =>
 		{
-			PlayerPrefs.SetString("ActivePlayer", "Sting");
-			PlayerPrefs.SetInt("Sting", 1);
 			PlayerPrefs.SetInt("Level_Sting", 1);
 			PlayerPrefs.SetFloat("Experience_Sting", 0.95f);
 		});
