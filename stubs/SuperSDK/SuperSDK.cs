@@ -1,4 +1,4 @@
-// Stand-in for the apptutti SuperSDK (sign-in, share, exit, billing): prints each request and answers a frame later, never paid.
+// Stand-in for the apptutti SuperSDK (sign-in, share, exit, billing): prints each request and answers a frame later; a payment answers unpaid unless a test's own call says otherwise.
 using UnityEngine;
 
 namespace com.dataeye.apptutti.supersdk

@@ -44,7 +44,7 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		// The clip playing, null when stopped.
-		public string playing;
+		[NonSerialized] string playing;
 
 		[NonSerialized] readonly List<AnimationState> clips = new List<AnimationState>();
 
@@ -125,8 +125,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		// The last clip given to PlayOneShot.
-		public AudioClip lastPlayed;
 		// The music: clip, volume and Play/Stop are only recorded.
 		public AudioClip clip;
 		public float volume = 1f;
@@ -144,7 +142,6 @@ namespace UnityEngine
 			{
 				return;
 			}
-			lastPlayed = clip;
 			Engine.Emit("sound " + clip.name);
 		}
 

@@ -116,7 +116,7 @@ namespace UnityEngine
 		}
 	}
 
-	// The scripts only copy rotations; LookAt and Translate(Self) use the two helpers below.
+	// The scripts only copy rotations; LookAt uses the helper below.
 	public struct Quaternion
 	{
 		float x;
@@ -165,17 +165,6 @@ namespace UnityEngine
 			}
 			float s2 = (float)Math.Sqrt(1 + f.z - r.x - u.y) * 2;
 			return new Quaternion((f.x + r.z) / s2, (f.y + u.z) / s2, s2 / 4, (r.y - u.x) / s2);
-		}
-
-		internal Vector3 Rotate(Vector3 v)
-		{
-			if (x == 0 && y == 0 && z == 0 && w == 0)
-			{
-				return v;
-			}
-			Vector3 q = new Vector3(x, y, z);
-			Vector3 t = Cross(q, v) * 2;
-			return v + t * w + Cross(q, t);
 		}
 
 		static Vector3 Cross(Vector3 a, Vector3 b)

@@ -12,7 +12,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27,
 		Home = 278
 	}

@@ -6,8 +6,7 @@ namespace UnityEngine
 {
 	public enum Space
 	{
-		World = 0,
-		Self = 1
+		World = 0
 	}
 
 	public class Transform : Component
@@ -110,7 +109,7 @@ namespace UnityEngine
 
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
-			position = position + (relativeTo == Space.World ? translation : rotation.Rotate(translation));
+			position = position + translation;
 		}
 	}
 }
