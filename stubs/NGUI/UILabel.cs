@@ -15,12 +15,7 @@ public class UILabel : UIWidget
 		}
 		set
 		{
-			string newText = value ?? "";
-			if (mText != newText)
-			{
-				mText = newText;
-				Engine.Emit("label " + gameObject.name + ": " + newText);
-			}
+			SetPrinted(ref mText, value, "label");
 		}
 	}
 }

@@ -10,9 +10,9 @@ public class UIRoot : MonoBehaviour
 	{
 		List<GameObject> targets = new List<GameObject>();
 		HashSet<GameObject> seen = new HashSet<GameObject>();
-		foreach (GameObject go in new List<GameObject>(Engine.AllObjects))
+		foreach (GameObject go in Engine.AllObjects)
 		{
-			if (go == null || !go.activeInHierarchy)
+			if (!go.activeInHierarchy)
 			{
 				continue;
 			}

@@ -14,12 +14,7 @@ public class UISprite : UIWidget
 		}
 		set
 		{
-			string newName = value ?? "";
-			if (mSpriteName != newName)
-			{
-				mSpriteName = newName;
-				Engine.Emit("sprite " + gameObject.name + ": " + newName);
-			}
+			SetPrinted(ref mSpriteName, value, "sprite");
 		}
 	}
 }

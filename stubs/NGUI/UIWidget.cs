@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIWidget: the base of the drawn widgets; only its tint colour is kept.
+// Stand-in for NGUI's UIWidget: the base of the drawn widgets; keeps its tint colour and prints changes of what its subclasses show.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -16,6 +16,17 @@ public class UIWidget : MonoBehaviour
 		set
 		{
 			mColor = value;
+		}
+	}
+
+	// UILabel.text and UISprite.spriteName: keeps value (null as "") and prints "KIND NAME: VALUE" when it changed.
+	protected void SetPrinted(ref string field, string value, string kind)
+	{
+		string newValue = value ?? "";
+		if (field != newValue)
+		{
+			field = newValue;
+			Engine.Emit(kind + " " + gameObject.name + ": " + newValue);
 		}
 	}
 }

@@ -94,10 +94,7 @@ namespace UnityEngine
 		// The clip already playing goes on (the scripts cross-fade every frame).
 		public void CrossFade(string animation)
 		{
-			if (this[animation] != null)
-			{
-				Begin(animation);
-			}
+			Play(animation);
 		}
 
 		public void Stop()

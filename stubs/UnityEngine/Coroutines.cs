@@ -35,13 +35,13 @@ namespace UnityEngine
 
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
-		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int, Type), MethodInfo> methodCache = new Dictionary<(Type, string, int, Type), MethodInfo>();
 
 		// The method with that name and number of parameters, of any visibility, on the type or its bases
 		// (the engine's own base classes excluded); with argType, one whose parameter takes it comes first.
 		static MethodInfo FindMethod(Type type, string name, int parameters, Type argType)
 		{
-			string key = type.AssemblyQualifiedName + "|" + name + "|" + parameters + "|" + (argType == null ? "" : argType.FullName);
+			(Type, string, int, Type) key = (type, name, parameters, argType);
 			MethodInfo found;
 			if (methodCache.TryGetValue(key, out found))
 			{
@@ -96,8 +96,9 @@ namespace UnityEngine
 			return true;
 		}
 
-		// Runs it, prints what it throws, and starts an IEnumerator result as a coroutine of that behaviour.
-		static void CallMethod(Component target, MethodInfo m, object[] args)
+		// Runs it, prints what it throws, and starts an IEnumerator result as a coroutine of that behaviour
+		// (byName: what StopCoroutine(string) knows it by).
+		static Coroutine CallMethod(Component target, MethodInfo m, object[] args, string byName = null)
 		{
 			object result;
 			try
@@ -107,19 +108,20 @@ namespace UnityEngine
 			catch (TargetInvocationException e)
 			{
 				Report(e.InnerException ?? e, target.GetType().Name, m.Name);
-				return;
+				return null;
 			}
 			catch (Exception e)
 			{
 				Report(e, target.GetType().Name, m.Name);
-				return;
+				return null;
 			}
 			IEnumerator routine = result as IEnumerator;
 			MonoBehaviour mb = target as MonoBehaviour;
 			if (routine != null && !ReferenceEquals(mb, null))
 			{
-				StartCoroutine(mb, routine, null, m.Name);
+				return StartCoroutine(mb, routine, byName, m.Name);
 			}
+			return null;
 		}
 
 		internal static void Report(Exception e, string className, string method)
@@ -176,22 +178,7 @@ namespace UnityEngine
 				Emit("error: Coroutine '" + methodName + "' couldn't be started (in " + owner.GetType().Name + "." + methodName + ")");
 				return null;
 			}
-			IEnumerator body;
-			try
-			{
-				body = (IEnumerator)m.Invoke(owner, withValue ? new object[] { value } : new object[0]);
-			}
-			catch (TargetInvocationException e)
-			{
-				Report(e.InnerException ?? e, owner.GetType().Name, methodName);
-				return null;
-			}
-			catch (Exception e)
-			{
-				Report(e, owner.GetType().Name, methodName);
-				return null;
-			}
-			return StartCoroutine(owner, body, methodName, methodName);
+			return CallMethod(owner, m, withValue ? new object[] { value } : new object[0], methodName);
 		}
 
 		static void Step(Routine r)

@@ -160,18 +160,14 @@ namespace UnityEngine
 				return false;
 			}
 			MonoBehaviour[] targets = target.GetComponents<MonoBehaviour>();
-			foreach (MonoBehaviour mb in targets)
+			foreach (string message in new string[] { "OnTriggerEnter", "OnTriggerStay" })
 			{
-				if (!mb.destroyed && target.activeInHierarchy)
+				foreach (MonoBehaviour mb in targets)
 				{
-					CallMessage(mb, "OnTriggerEnter", other);
-				}
-			}
-			foreach (MonoBehaviour mb in targets)
-			{
-				if (!mb.destroyed && target.activeInHierarchy)
-				{
-					CallMessage(mb, "OnTriggerStay", other);
+					if (!mb.destroyed && target.activeInHierarchy)
+					{
+						CallMessage(mb, message, other);
+					}
 				}
 			}
 			return true;

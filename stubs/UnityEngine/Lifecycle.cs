@@ -102,14 +102,13 @@ namespace UnityEngine
 
 		static void WakeObject(GameObject go)
 		{
-			foreach (Component c in go.components.ToArray())
+			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 			{
 				if (!go.activeInHierarchy)
 				{
 					return;
 				}
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (!ReferenceEquals(mb, null) && !mb.destroyed)
+				if (!mb.destroyed)
 				{
 					Wake(mb);
 				}
@@ -119,10 +118,9 @@ namespace UnityEngine
 		// OnDisable and the end of every coroutine, on the object and its children.
 		static void Deactivate(GameObject go)
 		{
-			foreach (Component c in go.components.ToArray())
+			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (!ReferenceEquals(mb, null) && !mb.destroyed)
+				if (!mb.destroyed)
 				{
 					Sleep(mb);
 					StopCoroutines(mb, null);
@@ -252,10 +250,9 @@ namespace UnityEngine
 			List<GameObject> all = Subtree(go);
 			foreach (GameObject g in all)
 			{
-				foreach (Component c in g.components.ToArray())
+				foreach (MonoBehaviour mb in g.GetComponents<MonoBehaviour>())
 				{
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (!ReferenceEquals(mb, null) && !mb.destroyed)
+					if (!mb.destroyed)
 					{
 						Sleep(mb);
 					}
@@ -263,10 +260,9 @@ namespace UnityEngine
 			}
 			foreach (GameObject g in all)
 			{
-				foreach (Component c in g.components.ToArray())
+				foreach (MonoBehaviour mb in g.GetComponents<MonoBehaviour>())
 				{
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (!ReferenceEquals(mb, null) && !mb.destroyed && mb.awoken)
+					if (!mb.destroyed && mb.awoken)
 					{
 						CallMessage(mb, "OnDestroy");
 					}

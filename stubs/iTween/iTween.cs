@@ -85,12 +85,8 @@ public class iTween : MonoBehaviour
 	// Stops every running tween where it is and removes it.
 	public static void Stop()
 	{
-		foreach (GameObject go in new List<GameObject>(Engine.AllObjects))
+		foreach (GameObject go in Engine.AllObjects)
 		{
-			if (go == null)
-			{
-				continue;
-			}
 			foreach (iTween tween in go.GetComponents<iTween>())
 			{
 				tween.Finish();
