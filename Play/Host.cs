@@ -31,15 +31,12 @@ public static class Host
 		Application.quitting += SavePrefs;
 
 		string line;
-		while ((line = Console.ReadLine()) != null)
+		while (!quitRequested && !Application.isQuitting && (line = Console.ReadLine()) != null)
 		{
 			Do(line);
-			if (quitRequested || Application.isQuitting)
-			{
-				break;
-			}
 		}
-		if (!quitRequested && !Application.isQuitting)
+		// The end of input or `quit`; a game that quit itself saved already.
+		if (!Application.isQuitting)
 		{
 			SavePrefs();
 		}
@@ -57,7 +54,6 @@ public static class Host
 		ForgetStatics();
 		Engine.Output = Print;
 		Engine.FrameTime = 1f / 30f;
-		quitRequested = false;
 		if (seed != null)
 		{
 			seed();
@@ -242,7 +238,6 @@ public static class Host
 				break;
 
 			case "quit":
-				SavePrefs();
 				quitRequested = true;
 				break;
 
@@ -282,7 +277,7 @@ public static class Host
 	}
 
 	// NAME is an object's name or, when no object has it, the type of a script on one (so
-	// "call Player_Life PlayerHit" reaches the hero).
+	// "call Player_Life PlayerHit" reaches the hero). Says so when there is none.
 	static GameObject Resolve(string name)
 	{
 		GameObject go = FindActive(name) ?? Engine.FindAny(name);
@@ -304,31 +299,36 @@ public static class Host
 				}
 			}
 		}
+		Print("no object " + name);
 		return null;
 	}
 
-	static void Touch(string name, string otherName)
+	// The active object NAME, or null after saying why there is none.
+	static GameObject Active(string name)
 	{
 		if (Engine.FindAny(name) == null)
 		{
 			Print("no object " + name);
-			return;
+			return null;
 		}
-		if (Engine.FindAny(otherName) == null)
-		{
-			Print("no object " + otherName);
-			return;
-		}
-		GameObject target = FindActive(name);
-		GameObject other = FindActive(otherName);
-		if (target == null)
+		GameObject go = FindActive(name);
+		if (go == null)
 		{
 			Print(name + " is not active");
+		}
+		return go;
+	}
+
+	static void Touch(string name, string otherName)
+	{
+		GameObject target = Active(name);
+		if (target == null)
+		{
 			return;
 		}
+		GameObject other = Active(otherName);
 		if (other == null)
 		{
-			Print(otherName + " is not active");
 			return;
 		}
 		Collider collider = other.GetComponent<Collider>();
@@ -346,7 +346,6 @@ public static class Host
 		GameObject go = Resolve(name);
 		if (go == null)
 		{
-			Print("no object " + name);
 			return;
 		}
 		int count = arg == null ? 0 : 1;
@@ -398,7 +397,6 @@ public static class Host
 		GameObject go = Resolve(name);
 		if (go == null)
 		{
-			Print("no object " + name);
 			return;
 		}
 		int dot = member.IndexOf('.');
@@ -474,50 +472,26 @@ public static class Host
 	{
 		value = null;
 		CultureInfo invariant = CultureInfo.InvariantCulture;
-		if (type == typeof(string))
+		if (type == typeof(string) || type == typeof(object))
 		{
 			value = text;
 			return true;
 		}
 		if (type == typeof(int))
 		{
-			int i;
-			bool ok = int.TryParse(text, NumberStyles.Integer, invariant, out i);
-			value = i;
-			return ok;
+			return Parsed(int.TryParse(text, NumberStyles.Integer, invariant, out int i), i, out value);
 		}
 		if (type == typeof(float))
 		{
-			float f;
-			bool ok = float.TryParse(text, NumberStyles.Float, invariant, out f);
-			value = f;
-			return ok;
-		}
-		if (type == typeof(double))
-		{
-			double d;
-			bool ok = double.TryParse(text, NumberStyles.Float, invariant, out d);
-			value = d;
-			return ok;
+			return Parsed(float.TryParse(text, NumberStyles.Float, invariant, out float f), f, out value);
 		}
 		if (type == typeof(bool))
 		{
-			bool b;
-			bool ok = bool.TryParse(text, out b);
-			value = b;
-			return ok;
+			return Parsed(bool.TryParse(text, out bool b), b, out value);
 		}
 		if (type.IsEnum)
 		{
-			object e;
-			bool ok = Enum.TryParse(type, text, true, out e) && Enum.IsDefined(type, e);
-			value = e;
-			return ok;
-		}
-		if (type == typeof(object))
-		{
-			value = text;
-			return true;
+			return Parsed(Enum.TryParse(type, text, true, out object e) && Enum.IsDefined(type, e), e, out value);
 		}
 		// A reference: the object of that name (or its component of that type), or null.
 		if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
@@ -535,6 +509,12 @@ public static class Host
 			return value != null;
 		}
 		return false;
+	}
+
+	static bool Parsed(bool ok, object parsed, out object value)
+	{
+		value = parsed;
+		return ok;
 	}
 
 	static string TypeName(Type type)
@@ -588,7 +568,6 @@ public static class Host
 		GameObject go = Resolve(name);
 		if (go == null)
 		{
-			Print("no object " + name);
 			return;
 		}
 		string state = go.activeInHierarchy ? "active" : go.activeSelf ? "hidden (a parent is inactive)" : "inactive";

@@ -133,53 +133,25 @@ public static class Placeholders
 			object value = field.GetValue(target);
 			Type type = field.FieldType;
 
-			if (type.IsArray)
+			bool isList = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
+			if (type.IsArray || isList)
 			{
-				Type element = type.GetElementType();
+				Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
 				if (!CanMake(element))
 				{
 					continue;
 				}
-				Array array = value as Array;
-				if (array == null || array.Length == 0)
+				IList items = value as IList;
+				if (items == null || items.Count == 0)
 				{
-					array = Array.CreateInstance(element, spec != null ? spec.length : 1);
-					field.SetValue(target, array);
+					items = NewList(type, element, spec != null ? spec.length : 1);
+					field.SetValue(target, items);
 				}
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < items.Count; i++)
 				{
-					if (IsUnset(array.GetValue(i)))
+					if (IsUnset(items[i]))
 					{
-						array.SetValue(Make(element, name + "[" + i + "]", parent, spec, depth), i);
-					}
-				}
-			}
-			else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-			{
-				Type element = type.GetGenericArguments()[0];
-				if (!CanMake(element))
-				{
-					continue;
-				}
-				IList list = value as IList;
-				if (list == null)
-				{
-					list = (IList)Activator.CreateInstance(type);
-					field.SetValue(target, list);
-				}
-				if (list.Count == 0)
-				{
-					int length = spec != null ? spec.length : 1;
-					for (int i = 0; i < length; i++)
-					{
-						list.Add(null);
-					}
-				}
-				for (int i = 0; i < list.Count; i++)
-				{
-					if (IsUnset(list[i]))
-					{
-						list[i] = Make(element, name + "[" + i + "]", parent, spec, depth);
+						items[i] = Make(element, name + "[" + i + "]", parent, spec, depth);
 					}
 				}
 			}
@@ -188,6 +160,21 @@ public static class Placeholders
 				field.SetValue(target, Make(type, name, parent, spec, depth));
 			}
 		}
+	}
+
+	// An array or List<> of length empty slots.
+	static IList NewList(Type type, Type element, int length)
+	{
+		if (type.IsArray)
+		{
+			return Array.CreateInstance(element, length);
+		}
+		IList list = (IList)Activator.CreateInstance(type);
+		for (int i = 0; i < length; i++)
+		{
+			list.Add(null);
+		}
+		return list;
 	}
 
 	// A destroyed engine object counts as unset, as in Unity.

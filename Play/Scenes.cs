@@ -44,7 +44,7 @@ public static class Scenes
 
 	static void BuildIntro()
 	{
-		Camera("Main Camera", null).tag = "MainCamera";
+		MainCamera();
 		Transform root = Obj("UI Root", null, typeof(UIRoot)).transform;
 
 		GameObject introObject = Obj("IntroManager", null, typeof(AudioSource));
@@ -85,17 +85,11 @@ public static class Scenes
 	static void BuildMain()
 	{
 		// The camera and the hero come first: CutsceneManager and UIManager find them by tag.
-		GameObject cameraObject = Camera("Main Camera", null);
-		cameraObject.tag = "MainCamera";
-		cameraObject.AddComponent<Camera_FollowPlayer>();
+		MainCamera().AddComponent<Camera_FollowPlayer>();
 
 		GameObject player = Obj("Player", null);
 		player.tag = "Player";
 		player.AddComponent<CharacterController>();
-		if (player.GetComponent<Collider>() == null)
-		{
-			player.AddComponent<BoxCollider>();
-		}
 		Player_Controller controller = player.AddComponent<Player_Controller>();
 		Player_Life life = player.AddComponent<Player_Life>();
 		Player_RageManager playerRage = player.AddComponent<Player_RageManager>();
@@ -376,8 +370,8 @@ public static class Scenes
 		ui.storeAssets[2] = Panel("storeAssets[2]", panel, false).transform;
 		ui.storeAssets[3] = Tab("Button_Shop", panel).transform;
 		ui.storeAssets[4] = Tab("Button_Free", panel).transform;
-		Sub("Button_Shop", null, null, ui.storeAssets[3].gameObject);
-		Sub("Button_Free", null, null, ui.storeAssets[4].gameObject);
+		ui.storeAssets[3].gameObject.AddComponent<Button_SubMenu>();
+		ui.storeAssets[4].gameObject.AddComponent<Button_SubMenu>();
 		Sub("Button_BackStore", panel, menu);
 
 		Transform storeCam = Obj("storeViewCam", panel).transform;
@@ -451,9 +445,8 @@ public static class Scenes
 			ui.iconArmor[i].SetActive(i == 0);
 		}
 		List<Collider> colliders = new List<Collider>();
-		foreach (string name in new string[] { "Button_Left", "Button_Right", "Button_Buy_Equip" })
+		foreach (Button_ArmorIcon button in ShopButtons<Button_ArmorIcon>(panel, buyEquip))
 		{
-			Button_ArmorIcon button = name == "Button_Buy_Equip" ? buyEquip.AddComponent<Button_ArmorIcon>() : Button<Button_ArmorIcon>(name, panel);
 			button.button_Buy_Equip = buyEquip;
 			button.armorTitle = ui.armorLabels[0];
 			button.labelLevelGO = ui.armorLabels[1];
@@ -463,7 +456,8 @@ public static class Scenes
 			colliders.Add(button.GetComponent<Collider>());
 		}
 		GameObject upgradeButton = Tab("Button_UpgradeArmor", panel);
-		colliders.Add(Sub("Button_UpgradeArmor", panel, null, upgradeButton).GetComponent<Collider>());
+		upgradeButton.AddComponent<Button_SubMenu>();
+		colliders.Add(upgradeButton.GetComponent<Collider>());
 		colliders.Add(Sub("Button_BackArmor", panel, menu).GetComponent<Collider>());
 		ui.armorButtonColliders = colliders.ToArray();
 
@@ -506,9 +500,8 @@ public static class Scenes
 		}
 		ui.weaponLabelLevel = ui.weaponLabels[3].gameObject;
 		GameObject buyEquip = BuyEquip(panel, "weapon");
-		foreach (string name in new string[] { "Button_Left", "Button_Right", "Button_Buy_Equip" })
+		foreach (Button_WeaponIcon button in ShopButtons<Button_WeaponIcon>(panel, buyEquip))
 		{
-			Button_WeaponIcon button = name == "Button_Buy_Equip" ? buyEquip.AddComponent<Button_WeaponIcon>() : Button<Button_WeaponIcon>(name, panel);
 			button.button_Buy_Equip = buyEquip;
 			button.weaponTitle = ui.weaponLabels[0].gameObject;
 			button.labelLevel = ui.weaponLabels[3];
@@ -527,6 +520,12 @@ public static class Scenes
 		Obj(shop + "BuyEquipIcon", button.transform, typeof(UISprite));
 		Label(shop + "BuyEquipLabel", button.transform);
 		return button;
+	}
+
+	// The two arrow buttons and the Buy/Equip button, each with the screen's script.
+	static T[] ShopButtons<T>(Transform panel, GameObject buyEquip) where T : Component
+	{
+		return new T[] { Button<T>("Button_Left", panel), Button<T>("Button_Right", panel), buyEquip.AddComponent<T>() };
 	}
 
 	static void BuildCharacters(UIManager ui, Transform panel, Counters store, Counters menu, Button_SubMenu openCharacters)
@@ -589,13 +588,10 @@ public static class Scenes
 		// [0] save me, [1] results, [2] revive countdown, [3] buy gems, [4] purchase result,
 		// [5] level-up reward, [6] high-score banner, [7] upgrade hint, [8] free-revive offer.
 		ui.gameOverPanels = new GameObject[9];
-		for (int i = 0; i < 9; i++)
-		{
-			ui.gameOverPanels[i] = Panel("gameOverPanels[" + i + "]", panel, false);
-		}
 		Transform[] p = new Transform[9];
 		for (int i = 0; i < 9; i++)
 		{
+			ui.gameOverPanels[i] = Panel("gameOverPanels[" + i + "]", panel, false);
 			p[i] = ui.gameOverPanels[i].transform;
 		}
 		Sub("Button_SkipSaveMe", p[0]);
@@ -773,9 +769,11 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Camera(string name, Transform parent)
+	static GameObject MainCamera()
 	{
-		return Obj(name, parent, typeof(Camera));
+		GameObject camera = Obj("Main Camera", null, typeof(Camera));
+		camera.tag = "MainCamera";
+		return camera;
 	}
 
 	static T Button<T>(string name, Transform parent) where T : Component
@@ -785,18 +783,9 @@ public static class Scenes
 
 	// A Button_SubMenu; here, when given, is the screen whose coin and gem counters the button
 	// refreshes (the screen it opens).
-	static Button_SubMenu Sub(string name, Transform parent, Counters here = null, GameObject existing = null)
+	static Button_SubMenu Sub(string name, Transform parent, Counters here = null)
 	{
-		GameObject go = existing;
-		if (go == null)
-		{
-			go = Obj(name, parent, typeof(BoxCollider));
-		}
-		else if (go.GetComponent<Collider>() == null)
-		{
-			go.AddComponent<BoxCollider>();
-		}
-		Button_SubMenu button = go.AddComponent<Button_SubMenu>();
+		Button_SubMenu button = Button<Button_SubMenu>(name, parent);
 		if (here != null)
 		{
 			button.coins = here.coins;
