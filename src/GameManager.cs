@@ -58,7 +58,6 @@ public class GameManager : MonoBehaviour
 		CoinManager.instance.ResetCoins();
 		// The results' count-ups save GemTotal without telling CoinManager.
 		CoinManager.instance.gemCount = PlayerPrefs.GetInt("GemTotal");
-		Player_Life.instance.StartLife();
 		Player_Life.instance.freeReviveUsed = false;
 		XPManager.instance.levelUp = false;
 		UIManager.instance.canShowGem = false;
@@ -174,19 +173,19 @@ public class GameManager : MonoBehaviour
 	void Revive()
 	{
 		UndoDeath();
-		Player_Life.instance.StartLife();
 		Player_Particles.instance.EnableRevive();
 		// Player_Life cancels this with the other effects if the hero dies first.
 		Player_Particles.instance.Invoke("DisableRevive", 1f);
 	}
 
 	/// <summary>
-	/// Undoes what Player_Life.OnDeath and DeathSafetyNet leave, and what an ability stopped by the
-	/// game over left on.
+	/// Undoes what Player_Life.OnDeath and DeathSafetyNet leave, lives included, and what an ability
+	/// stopped by the game over left on.
 	/// </summary>
 	void UndoDeath()
 	{
 		Player_Controller player = Player_Controller.instance;
+		Player_Life.instance.StartLife();
 		TrackPool.instance.Frozen = false;
 		Camera_FollowPlayer.instance.enabled = true;
 		if(player.fall_off_cliff)

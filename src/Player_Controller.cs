@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The hero's runner state, on the object tagged "Player" (with Player_Life and a
-/// CharacterController). Other scripts read and write these fields; UIManager sets sting or lioness
-/// to the Animation of the armor model that is shown.
+/// CharacterController). Other scripts read and write these fields; sting or lioness is the Animation
+/// of the armor model that is shown.
 /// </summary>
 public class Player_Controller : MonoBehaviour
 {
@@ -51,17 +51,32 @@ public class Player_Controller : MonoBehaviour
 
 	/// <summary>
 	/// Takes the shown model's Animation and plays its idle clip. UIManager.Start calls this, so it
-	/// must not rely on this script's Start.
+	/// must not rely on this script's Start; the armor screen calls it after showing another model
+	/// without setting sting or lioness itself.
 	/// </summary>
 	public void CacheAnimations()
 	{
 		if(GameManager.instance.activePlayer == "Sting")
 		{
+			sting = ShownModel(UIManager.instance.playerArmorS);
 			sting.CrossFade("Idle");
 		}
 		else if(GameManager.instance.activePlayer == "Lioness")
 		{
+			lioness = ShownModel(UIManager.instance.playerArmorL);
 			lioness.CrossFade("L_BattleIdle");
 		}
+	}
+
+	Animation ShownModel(GameObject[] models)
+	{
+		foreach(GameObject model in models)
+		{
+			if(model.activeSelf)
+			{
+				return model.GetComponent<Animation>();
+			}
+		}
+		return null;
 	}
 }

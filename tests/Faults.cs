@@ -18,15 +18,13 @@ public class Faults
 		Assert.Equal(Color.white, Player.Get<UILabel>("armorUpgrades[3]").color);
 		Assert.Equal(Color.green, Player.Get<UILabel>("armorUpgrades[4]").color);
 
-		Player.Start(1, () =>
+		Player.StartAs("Lioness", true, () =>
 		{
 			PlayerPrefs.SetString("Language", "French");
-			PlayerPrefs.SetString("ActivePlayer", "Lioness");
-			PlayerPrefs.SetInt("Lioness", 1);
 			PlayerPrefs.SetInt("Armor0Level_Lioness", 2);
 		});
 		Player.Type("click Button_Menu", "click Button_Armor", "click Button_UpgradeArmor");
-		Assert.Equal(Localization.instance.Get("armor13"), Player.Text("armorUpgrades[2]"));
+		Assert.Equal(Player.L("armor13"), Player.Text("armorUpgrades[2]"));
 	}
 
 	[Fact]

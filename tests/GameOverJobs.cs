@@ -91,7 +91,7 @@ public class GameOverJobs
 		Player.Type("call Player_Life PlayerHit", "wait 1.1");
 		List<string> lines = Player.Type("click Button_Item2_Revive", "wait 0.1");
 		Assert.Contains("shown gameOverPanels[4]", lines);
-		Assert.Contains("label purchaseTitle[1]: " + Localization.instance.Get("store85"), lines);
+		Assert.Contains("label purchaseTitle[1]: " + Player.L("store85"), lines);
 		Player.Type("click Button_BackToGameOver");
 		Assert.Equal(8, OnlyPanel());
 

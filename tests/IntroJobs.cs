@@ -143,11 +143,7 @@ public class IntroJobs
 	[Fact]
 	public void J06_MenuArrowPulsesWhileShownAndTheOrbHolderMovesWhenTheRunStarts()
 	{
-		Player.Start(1, () =>
-		{
-			PlayerPrefs.SetString("ActivePlayer", "Sting");
-			PlayerPrefs.SetInt("Sting", 1);
-		});
+		Player.StartAs("Sting", true);
 		Transform arrow = Player.Find("NotificationArrow").transform;
 		Player.Type("click Button_Menu", "wait 0.45");
 		Assert.True(arrow.localScale.x > 59f);

@@ -48,11 +48,7 @@ public class MenuJobs
 	[Fact]
 	public void J07_AHeroWithNothingSavedGetsTheDefaults()
 	{
-		Player.Start(1, () =>
-		{
-			PlayerPrefs.SetString("ActivePlayer", "Sting");
-			PlayerPrefs.SetInt("Sting", 1);
-		});
+		Player.StartAs("Sting", true);
 		Assert.Equal(1, PlayerPrefs.GetInt("Life_Sting"));
 		Assert.Equal("1", Player.Text("levelLabel"));
 		Assert.Equal(0.1f, Player.Get<UISlider>("xpSlider").sliderValue);
@@ -213,8 +209,7 @@ public class MenuJobs
 	[Fact]
 	public void J15_FirstRunChoosesAHeroThenTheRunBegins()
 	{
-		Player.Start(1, () => PlayerPrefs.SetString("Language", "English"));
-		Player.Type("click Button_Menu", "click Button_PlayGameFromMenu");
+		Player.StartRun(null, true);
 		Assert.True(Player.Find("PlayerChoose").activeSelf);
 		Assert.False(Player.Find("UI_Game").activeSelf);
 		Assert.Contains("shown UI_NewGame", Player.Type("wait 2.1"));

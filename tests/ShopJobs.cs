@@ -32,7 +32,7 @@ public class ShopJobs
 		Assert.Equal("Tap to Equip", UIManager.instance.ability[0].text);
 		Assert.Equal("Current Ability", UIManager.instance.ability[1].text);
 		Assert.Equal("", UIManager.instance.abilityBuyNowLabels[0].text);
-		Assert.Equal(Localization.instance.Get("ability21"), UIManager.instance.ability[2].text);
+		Assert.Equal(Player.L("ability21"), UIManager.instance.ability[2].text);
 		Assert.Equal("Buy Now", UIManager.instance.abilityBuyNowLabels[1].text);
 	}
 
@@ -176,6 +176,8 @@ public class ShopJobs
 		Assert.Equal(3, PlayerPrefs.GetInt("RageMultiplier_Sting"));
 		Assert.Equal(4, PlayerPrefs.GetInt("Life_Sting"));
 		Assert.Equal(3, RageManager.instance.rageMultiplier);
+		// The hero dies in the armor just put on.
+		Assert.Contains("anim playerArmorS[1]: Die", Player.Type("click Button_BackArmor", "click Button_PlayGameFromMenu", "set Player Player_Life.lifeCount 1", "call Player_Life PlayerHit"));
 	}
 
 	[Fact]
@@ -194,10 +196,10 @@ public class ShopJobs
 		Player.Type("click Button_UpgradeArmor", "click Button_UpgradeArmorYes");
 		Assert.Equal(2, PlayerPrefs.GetInt("Life_Sting"));
 		Assert.Contains("label armorUpgrades[2]: (3/3) Upgrade Complete", Player.Type("click Button_UpgradeArmor"));
-		Assert.Equal(Color.gray, Player.Find("Button_UpgradeArmorSprite").GetComponent<UISprite>().color);
+		Assert.Equal(Color.gray, Player.Get<UISprite>("Button_UpgradeArmorSprite").color);
 		Assert.Contains("hidden armorUpgrades[0]", Player.Type("click Button_BackArmorUpgrade"));
 		Player.Type("click Button_Right");
-		Assert.Equal(Color.white, Player.Find("Button_UpgradeArmorSprite").GetComponent<UISprite>().color);
+		Assert.Equal(Color.white, Player.Get<UISprite>("Button_UpgradeArmorSprite").color);
 		Player.Type("click Button_UpgradeArmor");
 		Assert.Equal(Color.red, Player.Get<UILabel>("armorUpgrades[5]").color);
 		Assert.Contains("shown UI_Store", Player.Type("click Button_UpgradeArmorYes"));
