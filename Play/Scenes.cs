@@ -594,6 +594,7 @@ public static class Scenes
 			ui.gameOverPanels[i] = Panel("gameOverPanels[" + i + "]", panel, false);
 			p[i] = ui.gameOverPanels[i].transform;
 		}
+		Sub("Button_SaveMe", p[0]);
 		Sub("Button_SkipSaveMe", p[0]);
 
 		// The results: [4] the XP bar, [5] and [6] shown when the count-up ends, the others texts.

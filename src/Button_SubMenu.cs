@@ -2528,6 +2528,20 @@ public class Button_SubMenu : MonoBehaviour {
 
                 break;
 
+            case "Button_SaveMe":
+
+                // The price is one gem more for each death of this run that reached game over.
+                if (PlayerPrefs.GetInt("GemTotal") >= Player_Life.instance.deathCount) {
+                    PlayerPrefs.SetInt("GemTotal", PlayerPrefs.GetInt("GemTotal") - Player_Life.instance.deathCount);
+                    CoinManager.instance.gemCount -= Player_Life.instance.deathCount;
+                    GameManager.instance.StartCoroutine("RevivePlayer");
+                } else {
+                    UIManager.instance.canGetGem = true;
+                    UIManager.instance.EnableGameOverUI();
+                }
+
+                break;
+
             case "Button_NoReviveGO":
 
                 UIManager.instance.canSkipRevive = true;

@@ -59,6 +59,7 @@ public class GameManager : MonoBehaviour
 		// The results' count-ups save GemTotal without telling CoinManager.
 		CoinManager.instance.gemCount = PlayerPrefs.GetInt("GemTotal");
 		Player_Life.instance.freeReviveUsed = false;
+		Player_Life.instance.deathCount = 0;
 		XPManager.instance.levelUp = false;
 		UIManager.instance.canShowGem = false;
 		UIManager.instance.canSkipRevive = false;

@@ -104,6 +104,28 @@ public class GameOverJobs
 	}
 
 	[Fact]
+	public void J45_SaveMeCostsAGemPerDeathOfTheRunAndWithTooFewGemsOffersThem()
+	{
+		Player.StartRun("Sting", false, () => PlayerPrefs.SetInt("GemTotal", 3));
+		Player.Type("call Player_Life PlayerHit", "wait 1.1", "click Button_NoReviveGO", "click Button_SaveMe");
+		Assert.Equal(2, PlayerPrefs.GetInt("GemTotal"));
+		Assert.Equal(2, OnlyPanel());
+		Player.Type("wait 3.2");
+		Assert.Equal("Running", Player_Controller.instance.state);
+
+		Player.Type("call Player_Life PlayerHit", "wait 1.1", "click Button_SaveMe", "wait 3.2");
+		Assert.Equal(0, PlayerPrefs.GetInt("GemTotal"));
+		Assert.Equal(0, CoinManager.instance.gemCount);
+		Assert.Equal(2, ChallengesManager.instance.reviveCount);
+		Assert.Equal("Running", Player_Controller.instance.state);
+
+		Player.Type("call Player_Life PlayerHit", "wait 1.1", "click Button_SaveMe");
+		Assert.Equal(3, OnlyPanel());
+		Player.Type("click Button_NoGems", "wait 1.1");
+		Assert.Equal(1, OnlyPanel());
+	}
+
+	[Fact]
 	public void J46_ResultsCountUpSaveTheHighScoreAndPayTheLevelRewardIntoTheTotals()
 	{
 		Player.StartRun("Sting", false, () =>
@@ -141,6 +163,7 @@ public class GameOverJobs
 		Assert.Equal(0, CoinManager.instance.coinCount);
 		Assert.Equal(0, ChallengesManager.instance.reviveCount);
 		Assert.False(Player_Life.instance.freeReviveUsed);
+		Assert.Equal(0, Player_Life.instance.deathCount);
 		Assert.Equal("Running", Player_Controller.instance.state);
 		Assert.True(ScoreManager.instance.endScore < 5);
 	}
