@@ -930,6 +930,8 @@ public class Button_SubMenu : MonoBehaviour {
                     if (PlayerPrefs.HasKey("Sting")) {
                         GameManager.instance.activePlayer = "Sting";
                         PlayerPrefs.SetString("ActivePlayer", "Sting");
+                        // The arrows count from the active hero, now in the middle.
+                        UIManager.instance.positionInt = 0;
 
                         UIManager.instance.characterIcon[0].GetComponent<IconAnimation_Idle>().StartCoroutine("Taunt");
                         UIManager.instance.characterIcon[0].GetComponent<IconAnimation_Idle>().StartCoroutine("PlayerAudio");
@@ -973,6 +975,8 @@ public class Button_SubMenu : MonoBehaviour {
                     if (PlayerPrefs.HasKey("Lioness")) {
                         GameManager.instance.activePlayer = "Lioness";
                         PlayerPrefs.SetString("ActivePlayer", "Lioness");
+                        // The arrows count from the active hero, now in the middle.
+                        UIManager.instance.positionInt = 0;
 
                         UIManager.instance.characterIcon[1].GetComponent<IconAnimation_Idle>().StartCoroutine("Taunt");
                         UIManager.instance.characterIcon[1].GetComponent<IconAnimation_Idle>().StartCoroutine("PlayerAudio");

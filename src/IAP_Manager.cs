@@ -189,14 +189,14 @@ public class IAP_Manager : MonoBehaviour, SuperPayCallback
 
                 if (UIManager.instance.UIPanels[13].activeSelf)
                 {
-                    if (GameManager.instance.activePlayer == "Lioness")
+                    if (UIManager.instance.characterTitle.text == Localization.instance.Get("char4"))
                     {
                         PlayerPrefs.SetInt("Lioness", 1);
                         PlayerPrefs.SetInt("Level_Lioness", 1);
                         Debug.Log("Lioness Purchase Success from Character UI");
                     }
 
-                    if (GameManager.instance.activePlayer == "Sting")
+                    if (UIManager.instance.characterTitle.text == Localization.instance.Get("char3"))
                     {
                         PlayerPrefs.SetInt("Sting", 1);
                         PlayerPrefs.SetInt("Level_Sting", 1);
@@ -269,7 +269,7 @@ public class IAP_Manager : MonoBehaviour, SuperPayCallback
 
     void PurchaseFailed()
     {
-        if (!UIManager.instance.UIPanels[1].activeSelf)
+        if (!UIManager.instance.UIPanels[1].activeSelf && !UIManager.instance.UIPanels[13].activeSelf)
         {
             if (UIManager.instance.is1136x640 || UIManager.instance.is600x1024 || UIManager.instance.is1200x1920 || UIManager.instance.is480x800 || UIManager.instance.is720x1280)
             {

@@ -261,6 +261,10 @@ public class UIManager : MonoBehaviour
 			PlayerPrefs.SetString("RageAbility", "Protection");
 		}
 		RageManager.instance.rageAbility = PlayerPrefs.GetString("RageAbility");
+		// The chosen hero's stats, with the defaults their Start methods give.
+		Player_Battle.instance.damage = PlayerPrefs.HasKey("Damage_" + GameManager.instance.activePlayer) ? PlayerPrefs.GetInt("Damage_" + GameManager.instance.activePlayer) : 1;
+		CoinManager.instance.thievery = PlayerPrefs.GetInt("Thievery_" + GameManager.instance.activePlayer);
+		RageManager.instance.rageMultiplier = PlayerPrefs.HasKey("RageMultiplier_" + GameManager.instance.activePlayer) ? PlayerPrefs.GetInt("RageMultiplier_" + GameManager.instance.activePlayer) : 1;
 	}
 
 	//equips current armor on player which has already been purchased

@@ -169,6 +169,9 @@ public class MenuJobs
 			PlayerPrefs.SetInt("Level_Sting", 5);
 			PlayerPrefs.SetInt("Life_Sting", 3);
 			PlayerPrefs.SetInt("CurrentArmor_Sting", 2);
+			PlayerPrefs.SetInt("Damage_Sting", 3);
+			PlayerPrefs.SetInt("Thievery_Sting", 2);
+			PlayerPrefs.SetInt("RageMultiplier_Sting", 2);
 		});
 		Player.Type("click Button_Menu", "click Button_Characters");
 		Assert.Equal(Player.L("char4"), Player.Text("characterTitle"));
@@ -186,6 +189,9 @@ public class MenuJobs
 		Assert.Equal(Player.L("armor2") + "3", Player.Text("labelHP"));
 		Assert.True(Player.Find("playerArmorS[2]").activeSelf);
 		Assert.False(Player.Find("playerArmorL[0]").activeSelf);
+		Assert.Equal(new[] { 3, 2, 2 }, new[] { Player_Battle.instance.damage, CoinManager.instance.thievery, RageManager.instance.rageMultiplier });
+		Player.Type("click Button_MoveCharacterRight", "wait 1.2");
+		Assert.Equal(Player.L("char4"), Player.Text("characterTitle"));
 	}
 
 	[Fact]

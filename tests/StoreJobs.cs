@@ -85,6 +85,22 @@ public class StoreJobs
 	}
 
 	[Fact]
+	public void OnTheCharacterScreenAFailedPurchaseStaysThereAndAPaidOneUnlocksTheHeroShown()
+	{
+		Player.StartAs("Sting", false, () => PlayerPrefs.SetInt("Level_Sting", 4));
+		Player.Type("click Button_Menu", "click Button_Characters", "click Button_MoveCharacterRight", "wait 1.2");
+		List<string> lines = Player.Type("click Button_Item11_Lioness", "wait 0.1");
+		Assert.Contains("log: Purchase Failed in Character UI", lines);
+		Assert.DoesNotContain("label purchaseTitle[0]: " + Player.L("store85"), lines);
+
+		SuperSDK.getInstance().AnswerPaidForTest(true);
+		Player.Type("click Button_Item11_Lioness", "wait 0.1");
+		Assert.Equal(new[] { 4, 1, 1 }, new[] { PlayerPrefs.GetInt("Level_Sting"), PlayerPrefs.GetInt("Lioness"), PlayerPrefs.GetInt("Level_Lioness") });
+		Assert.False(Player.Find("locks[1]").activeSelf);
+		Assert.Equal(Player.L("char1"), Player.Text("characterSelectLabel"));
+	}
+
+	[Fact]
 	public void PromotionalFirstPurchaseGrantsWithoutPaying()
 	{
 		Player.StartAs(null, true);
