@@ -341,6 +341,8 @@ public static class Host
 		Engine.Frame();
 	}
 
+	static readonly string[] purchases = { "payResult", "FirstPurchase", "PromoFirstPurchase" };
+
 	static void Call(string name, string methodName, string arg)
 	{
 		GameObject go = Resolve(name);
@@ -376,6 +378,12 @@ public static class Host
 		if (found == null)
 		{
 			Print(named ? methodName + " of " + name + (count == 0 ? " needs an argument" : " takes no argument") : name + " has no method " + methodName);
+			return;
+		}
+		// The purchase answers come only from the SuperSDK, and the promotion only through its dates.
+		if (found.DeclaringType == typeof(IAP_Manager) && Array.IndexOf(purchases, methodName) >= 0)
+		{
+			Print("call cannot reach " + methodName + ": purchases go through the store");
 			return;
 		}
 		object value = null;

@@ -121,6 +121,9 @@ public static class Scenes
 		Placeholders.Fill(rage, new Dictionary<string, Transform> { { "rageMeter", panel["UI_Game"] } });
 		Placeholders.Fill(challenges, new Dictionary<string, Transform> { { "progressLabels", ui.challengePanel[1].transform }, { "menuLabel", panel["UI_Menu"] } });
 		Placeholders.Fill(track);
+		// The boss level is the track's last; past it the run goes back to level 2.
+		track.Levels[6].lastlevel = true;
+		track.Levels[6].jumpbacklevel = 2;
 		// The hero stands on the first piece of the first level.
 		controller.current_piece = track.Levels[0].Sections[0];
 
@@ -340,7 +343,7 @@ public static class Scenes
 	static void BuildAbilities(UIManager ui, Transform panel, Counters here, Counters menu, Dictionary<string, Transform> under)
 	{
 		ui.abilityButtons = new GameObject[6];
-		ui.abilityButtonColliders = new Collider[6];
+		ui.abilityButtonColliders = new Collider[7];
 		for (int i = 0; i < 6; i++)
 		{
 			Button_Ability button = Button<Button_Ability>("Button_Ability" + (i + 1), panel);
@@ -349,7 +352,8 @@ public static class Scenes
 			ui.abilityButtons[i] = button.gameObject;
 			ui.abilityButtonColliders[i] = button.GetComponent<Collider>();
 		}
-		Sub("Button_BackAbilities", panel, menu);
+		// Off with the ability buttons while the equip confirmation shows.
+		ui.abilityButtonColliders[6] = Sub("Button_BackAbilities", panel, menu).GetComponent<Collider>();
 		ui.abilitySetPanel = Panel("abilitySetPanel", panel, false);
 		ui.abilitySetLabel = Label("abilitySetLabel", ui.abilitySetPanel.transform);
 		Sub("Button_YesAbility", ui.abilitySetPanel.transform);

@@ -50,6 +50,10 @@ public class GameManager : MonoBehaviour
 			return;
 		}
 
+		// An ability still running from a run left through the pause menu would switch off the
+		// new run's early.
+		RageManager.instance.StopAllCoroutines();
+		Player_Particles.instance.DisableAllParticles();
 		UndoDeath();
 		// The cutscene turns tilt off and nothing else turns it back on.
 		Player_Controller.instance.canTilt = true;
@@ -60,6 +64,7 @@ public class GameManager : MonoBehaviour
 		CoinManager.instance.gemCount = PlayerPrefs.GetInt("GemTotal");
 		Player_Life.instance.freeReviveUsed = false;
 		Player_Life.instance.deathCount = 0;
+		StatsManager.instance.killCount = 0;
 		XPManager.instance.levelUp = false;
 		UIManager.instance.canShowGem = false;
 		UIManager.instance.canSkipRevive = false;
@@ -79,6 +84,7 @@ public class GameManager : MonoBehaviour
 		TrackPool.instance.RealLevel = 0;
 		introScenery.SetActive(true);
 		AudioMusic.instance.StartCoroutine("SwitchMusic");
+		AudioSound.instance.LoadSound();
 
 		// CameraClip sets the far clip to 0 behind the results and the menu.
 		mainCam.farClipPlane = 250f;
@@ -131,6 +137,17 @@ public class GameManager : MonoBehaviour
 	IEnumerator ShowGameOverUI()
 	{
 		CoinManager.instance.GameOverAddCoin();
+		// The game and kill records, saved beside the coin records before the achievements read them.
+		StatsManager stats = StatsManager.instance;
+		stats.totalGames++;
+		stats.totalKills += stats.killCount;
+		if(stats.mostKills < stats.killCount)
+		{
+			stats.mostKills = stats.killCount;
+			PlayerPrefs.SetInt("MostKills", stats.mostKills);
+		}
+		PlayerPrefs.SetInt("TotalGamesStat", stats.totalGames);
+		PlayerPrefs.SetInt("TotalKillsStat", stats.totalKills);
 		GameCenterAchievements.instance.SubmitAchievements();
 		UIManager.instance.canShowGem = false;
 		UIManager.instance.canGetGem = false;
@@ -200,6 +217,8 @@ public class GameManager : MonoBehaviour
 		}
 		player.canTrackSpeed = true;
 		player.state = "Running";
+		// Ends the Die or FallOffCliff clip.
+		player.CacheAnimations();
 		// The speed CutsceneManager resumes the run at.
 		player.running_speed = 40f;
 		player.frenziedBlade = false;

@@ -3,8 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// Each rage orb fills the meter by rageMultiplier tenths; a full meter fires rageAbility for ten
-/// seconds. Player_Life stops these coroutines at game over, and GameManager clears what an
-/// ability left on.
+/// seconds. Player_Life stops these coroutines at game over and GameManager.ResetGame at a new run;
+/// GameManager clears what an ability left on.
 /// </summary>
 public class RageManager : MonoBehaviour
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Lifetime and per-run counts for the Stats screen and the achievements. CoinManager saves
-/// mostCoins and totalCoins, so those two are loaded here.
+/// mostCoins and totalCoins, GameManager the game and kill records; all five are loaded here.
 /// </summary>
 public class StatsManager : MonoBehaviour
 {
@@ -29,5 +29,9 @@ public class StatsManager : MonoBehaviour
 		// Missing keys give 0.
 		mostCoins = PlayerPrefs.GetInt("MostCoins");
 		totalCoins = PlayerPrefs.GetInt("TotalCoinsStat");
+		// GameManager saves these three at each game over.
+		totalGames = PlayerPrefs.GetInt("TotalGamesStat");
+		totalKills = PlayerPrefs.GetInt("TotalKillsStat");
+		mostKills = PlayerPrefs.GetInt("MostKills");
 	}
 }

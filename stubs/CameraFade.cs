@@ -24,7 +24,8 @@ public class CameraFade : MonoBehaviour
 		Engine.ResetHooks += () => mInstance = null;
 	}
 
-	// Made on first use, like the original, on its own object that survives scene loads.
+	// CutsceneManager uses it with none in the scene: made on first use, on its own object that
+	// survives scene loads.
 	public static CameraFade instance
 	{
 		get

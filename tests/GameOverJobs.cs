@@ -35,7 +35,9 @@ public class GameOverJobs
 		Assert.Contains("anim playerArmorS[0]: FallOffCliff", lines);
 		Assert.True(TrackPool.instance.Frozen);
 		Assert.False(Camera_FollowPlayer.instance.enabled);
-		Assert.Contains("shown gameOverPanels[2]", Player.Type("wait 1.1"));
+		lines = Player.Type("wait 1.1");
+		Assert.Contains("shown gameOverPanels[2]", lines);
+		Assert.Contains("anim playerArmorS[0]: Idle", lines);
 		Assert.Equal(1, ChallengesManager.instance.reviveCount);
 		Assert.Contains("hidden UI_GameOver", Player.Type("wait 3.2"));
 		Assert.Equal("Running", Player_Controller.instance.state);
@@ -155,7 +157,7 @@ public class GameOverJobs
 	public void J47_RunAgainStartsANewRunWithTheRunsCountersReset()
 	{
 		Player.StartRun("Sting", false, () => PlayerPrefs.SetInt("FreeRevive", 0));
-		Player.Type("set CoinManager CoinManager.enemyLevel 1", "call CoinManager AddEnemyCoins", "touch DeathSafetyNet Player", "wait 5");
+		Player.Type("set CoinManager CoinManager.enemyLevel 1", "call CoinManager AddEnemyCoins", "set StatsManager StatsManager.killCount 4", "touch DeathSafetyNet Player", "wait 5");
 		DieToResults();
 		List<string> lines = Player.Type("click Button_RunAgain");
 		Assert.Contains("hidden UI_GameOver", lines);
@@ -164,6 +166,7 @@ public class GameOverJobs
 		Assert.Equal(0, ChallengesManager.instance.reviveCount);
 		Assert.False(Player_Life.instance.freeReviveUsed);
 		Assert.Equal(0, Player_Life.instance.deathCount);
+		Assert.Equal(0, StatsManager.instance.killCount);
 		Assert.Equal("Running", Player_Controller.instance.state);
 		Assert.True(ScoreManager.instance.endScore < 5);
 	}

@@ -108,13 +108,17 @@ public class MenuJobs
 		Assert.Equal(1f, Player.Get<UISlider>("optionSliders[1]").sliderValue);
 		Assert.Equal(1f, Player.Get<UISlider>("optionSliders[2]").sliderValue);
 		Assert.False(Player.Get<UICheckbox>("checkBox").isChecked);
-		Player.Type("set optionSliders[1] UISlider.sliderValue 0.3");
+		Player.Type("set optionSliders[1] UISlider.sliderValue 0.3", "set optionSliders[2] UISlider.sliderValue 0.5");
 		Assert.Equal(new[] { "shown optionsPanels[1]", "hidden optionsPanels[0]" }, Player.Type("click Button_Credits"));
 		Assert.Equal(new[] { "shown optionsPanels[0]", "hidden optionsPanels[1]" }, Player.Type("click Button_BackCredits"));
 		Assert.Contains("shown UI_Menu", Player.Type("click Button_BackOptions"));
 		Assert.Equal(0.7f, PlayerPrefs.GetFloat("Sensitivity"));
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("MusicVolume"));
-		Assert.Equal(1f, PlayerPrefs.GetFloat("SoundVolume"));
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("SoundVolume"));
+		// Both apply from the next run.
+		Player.Type("click Button_PlayGameFromMenu");
+		Assert.Equal(0.3f, AudioMusic.instance.GetComponent<AudioSource>().volume);
+		Assert.Equal(0.5f, AudioSound.instance.GetComponent<AudioSource>().volume);
 	}
 
 	[Fact]
@@ -125,6 +129,9 @@ public class MenuJobs
 			PlayerPrefs.SetInt("Score", 1200);
 			PlayerPrefs.SetInt("MostCoins", 80);
 			PlayerPrefs.SetInt("TotalCoinsStat", 300);
+			PlayerPrefs.SetInt("MostKills", 5);
+			PlayerPrefs.SetInt("TotalGamesStat", 2);
+			PlayerPrefs.SetInt("TotalKillsStat", 20);
 		});
 		Player.Type("click Button_Menu", "click Button_Stats");
 		Assert.Equal(Player.L("stat2") + " 1200", Player.Text("statLabels[0]"));
@@ -133,6 +140,12 @@ public class MenuJobs
 		Assert.Equal(Player.L("stat11") + " 3", Player.Text("statLabels[6]"));
 		Assert.Equal(0.4f, Player.Get<UISlider>("statLabels[7]").sliderValue);
 		Assert.Equal("40%", Player.Text("statLabels[8]"));
+		Assert.Equal(new[] { Player.L("stat4") + " 5", Player.L("stat6") + " 2", Player.L("stat8") + " 20" }, new[] { Player.Text("statLabels[2]"), Player.Text("statLabels[3]"), Player.Text("statLabels[5]") });
+
+		// One game with seven kills.
+		Player.Type("click Button_BackStats", "click Button_PlayGameFromMenu", "set StatsManager StatsManager.killCount 7");
+		Player.Type("call Player_Life PlayerHit", "wait 1.1", "click Button_NoReviveGO", "click Button_SkipSaveMe", "wait 1", "click Button_MenuGameOver", "click Button_Stats");
+		Assert.Equal(new[] { Player.L("stat4") + " 7", Player.L("stat6") + " 3", Player.L("stat8") + " 27" }, new[] { Player.Text("statLabels[2]"), Player.Text("statLabels[3]"), Player.Text("statLabels[5]") });
 	}
 
 	[Fact]

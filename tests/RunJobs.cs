@@ -7,7 +7,7 @@ public class RunJobs
 	[Fact]
 	public void J30_PauseCountsDownToResumeAndItsConfirmPanelsLeadToMenuOrNewRun()
 	{
-		Player.StartRun("Sting", false);
+		Player.StartRun("Sting", false, () => PlayerPrefs.SetString("RageAbility", "KingOfThieves"));
 		Assert.Contains("shown UI_Pause", Player.Type("click Button_Pause"));
 		Assert.Equal(0.0001f, Time.timeScale);
 		Assert.Contains("Button_Pause is not on screen", Player.Type("click Button_Pause"));
@@ -19,13 +19,19 @@ public class RunJobs
 		Assert.Contains("shown Button_Pause", Player.Type("wait 1.2"));
 		Assert.Equal(1f, Time.timeScale);
 
-		Player.Type("click Button_Pause");
+		// An ability fired four seconds before a restart ends with that run.
+		GameObject thiefEffect = Player_Particles.instance.particleFX[8];
+		Player.Type("set RageManager RageManager.rageMultiplier 10", "call RageManager AddRage", "wait 4", "click Button_Pause");
 		Assert.Equal(new[] { "shown pauseUIPanel[2]" }, Player.Type("click Button_MenuPause"));
 		Assert.Equal(new[] { "hidden pauseUIPanel[2]" }, Player.Type("click Button_NoMenu"));
 		Assert.Equal(new[] { "shown pauseUIPanel[3]" }, Player.Type("click Button_Restart"));
 		Assert.Equal(new[] { "hidden pauseUIPanel[3]" }, Player.Type("click Button_NoRestart"));
 		Assert.Contains("hidden UI_Pause", Player.Type("click Button_Restart", "click Button_YesRestart"));
 		Assert.Equal(1f, Time.timeScale);
+		Assert.False(thiefEffect.activeSelf);
+		Assert.False(CoinManager.instance.thief);
+		Player.Type("call RageManager AddRage", "wait 7");
+		Assert.True(thiefEffect.activeSelf);
 		Assert.Contains("shown UI_Menu", Player.Type("click Button_Pause", "click Button_MenuPause", "click Button_YesMenu"));
 		Assert.Equal(1f, Time.timeScale);
 	}
@@ -136,15 +142,25 @@ public class RunJobs
 		Player.StartRun("Sting", false, () =>
 		{
 			PlayerPrefs.SetInt("Level_Sting", 2);
-			PlayerPrefs.SetFloat("Experience_Sting", 0.5f);
+			PlayerPrefs.SetFloat("Experience_Sting", 0.85f);
 			PlayerPrefs.SetInt("XPMod5", 1);
 		});
+		GameObject particle = Player_Particles.instance.particleFX[1];
 		// Level 2's step 0.02 times 5.
 		Player.Type("call XPManager AddExperience");
-		Assert.Equal(0.6f, PlayerPrefs.GetFloat("Experience_Sting"), 4);
-		Assert.Equal(0.6f, XPManager.instance.xpSlider.sliderValue, 4);
+		Assert.Equal(0.95f, PlayerPrefs.GetFloat("Experience_Sting"), 4);
+		Assert.Equal(0.95f, XPManager.instance.xpSlider.sliderValue, 4);
+		// The level-up is saved at once; its particle goes off three seconds later.
+		Assert.Contains("sound levelUp", Player.Type("call XPManager AddExperience"));
+		Assert.Equal(3, PlayerPrefs.GetInt("Level_Sting"));
+		Assert.Equal(0f, PlayerPrefs.GetFloat("Experience_Sting"));
+		Assert.True(particle.activeSelf);
+		Player.Type("wait 2.8");
+		Assert.True(particle.activeSelf);
+		Player.Type("wait 0.3");
+		Assert.False(particle.activeSelf);
 		Player.Type("set XPManager XPManager.level 10", "call XPManager AddExperience");
-		Assert.Equal(0.6f, PlayerPrefs.GetFloat("Experience_Sting"), 4);
+		Assert.Equal(0f, PlayerPrefs.GetFloat("Experience_Sting"));
 	}
 
 	[Fact]
@@ -169,6 +185,11 @@ public class RunJobs
 		Assert.Equal("levelMusic[2]", music.clip.name);
 		Assert.DoesNotContain("hidden introScenery", Player.Type("wait 5.9"));
 		Assert.Contains("hidden introScenery", Player.Type("wait 0.2"));
+		// Past the boss level, the seventh change goes back to level 2.
+		List<string> lines = Player.Type("touch DeathIntro Player", "touch DeathIntro Player", "touch DeathIntro Player", "touch DeathIntro Player", "touch DeathIntro Player");
+		Assert.DoesNotContain(lines, line => line.StartsWith("error:"));
+		Assert.Equal(2, TrackPool.instance.CurrentLevel);
+		Assert.Equal("levelMusic[2]", music.clip.name);
 	}
 
 	[Fact]

@@ -63,6 +63,7 @@ public class ShopJobs
 		List<string> open = Player.Type("click Button_Ability2");
 		Assert.Contains("label abilitySetLabel: Frenzied Blade", open);
 		Assert.Contains("shown abilitySetPanel", open);
+		Assert.Contains("Button_BackAbilities is not on screen", Player.Type("click Button_BackAbilities"));
 		Assert.Contains("hidden abilitySetPanel", Player.Type("click Button_NoAbility"));
 		Assert.Equal("Protection", RageManager.instance.rageAbility);
 		Assert.Equal("Protection", PlayerPrefs.GetString("RageAbility"));

@@ -106,7 +106,11 @@ public class StoreJobs
 		Player.StartAs(null, true);
 		Player.Type("click Button_StoreMenu");
 		Assert.False(Player.Find("promoAssets[0]").activeSelf);
-		List<string> lines = Player.Type("call IAP_Manager PromoFirstPurchase");
+		Assert.Equal(new[] { "call cannot reach PromoFirstPurchase: purchases go through the store" }, Player.Type("call IAP_Manager PromoFirstPurchase"));
+		Assert.False(PlayerPrefs.HasKey("FirstPurchase"));
+		List<string> lines = new List<string>();
+		Engine.Output = lines.Add;
+		IAP_Manager.instance.PromoFirstPurchase();
 		Assert.DoesNotContain(lines, line => line.StartsWith("sdk:"));
 		Assert.Contains("label purchaseTitle[0]: " + Player.L("store84"), lines);
 		Assert.Contains("label purchaseMessage[0]: " + Player.L("store97"), lines);
