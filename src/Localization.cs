@@ -160,7 +160,8 @@ public class Localization : MonoBehaviour
             // GameObject.
             mInstance = this;
             DontDestroyOnLoad(gameObject);
-            if (PlayerPrefs.HasKey("Language"))
+            bool saved = PlayerPrefs.HasKey("Language");
+            if (saved)
             {
                 currentLanguage = PlayerPrefs.GetString("Language");
 
@@ -169,9 +170,13 @@ public class Localization : MonoBehaviour
                 StartCoroutine(LoadFont(currentLanguage));
             }
 
-            if (string.IsNullOrEmpty(mLanguage) && languages != null && languages.Length > 0)
+            if (string.IsNullOrEmpty(mLanguage) && languages != null && languages.Length > 1)
             {
                 currentLanguage = languages[1].name; //Chinese
+                // The intro shows no picker for a saved language, so the fallback opens the
+                // screens itself.
+                if (saved)
+                    StartCoroutine(LoadFont(currentLanguage));
             }
             // Subscribed only by the surviving instance, so the flag icon is set once per scene
             // load.
@@ -299,6 +304,9 @@ public class Localization : MonoBehaviour
 
             if (fs.TryGetValue(language, out index))
             {
+                // A component made at runtime has no fonts yet.
+                if (fonts == null || fonts.Length == 0)
+                    fonts = new UIFont[1];
                 switch (index)
                 {
                     case 0: //English

@@ -25,6 +25,11 @@ public class IntroJobs
 		Assert.Equal("German", Localization.instance.currentLanguage);
 		Assert.DoesNotContain("shown panels[1]", Player.Type("wait 0.9"));
 		Assert.Contains("label story: Vor langer Zeit riss der Tyrann Nimus das Königreich an sich und füllte es mit Monstern.", Player.Type("wait 0.2", "wait 0.5"));
+
+		// A saved language that does not load: the story begins in the fallback, Chinese.
+		Player.Start(0, () => PlayerPrefs.SetString("Language", "Klingon"));
+		Assert.Equal("Chinese", Localization.instance.currentLanguage);
+		Assert.Contains("label story: " + Player.L("cutscene2"), Player.Type("wait 1.7"));
 	}
 
 	[Fact]
