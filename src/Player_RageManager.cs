@@ -13,7 +13,6 @@ public class Player_RageManager : MonoBehaviour
 	public bool tutorial;
 	public Transform orbEndPos;
 	Vector3 orbStartSize;
-	Vector3 orbStartPos;
 
 	void Awake (){
 		instance = this;
@@ -53,7 +52,8 @@ public class Player_RageManager : MonoBehaviour
 
 			RageManager.instance.AddRage();
 			collider.transform.GetChild(0).GetComponent<Animation>().Stop();
-			orbStartPos = collider.transform.GetChild(0).position;
+			// Each orb's flight keeps its own start, as another orb may be collected before it ends.
+			Vector3 orbStartPos = collider.transform.GetChild(0).position;
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.powerCollect);
 			// Time.deltaTime is scaled, so the flight stretches out while time is slowed.
 			for(float t = 0; t < .5f; t += Time.deltaTime)

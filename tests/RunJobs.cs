@@ -67,6 +67,20 @@ public class RunJobs
 		Assert.Equal(new[] { "sound powerCollect" }, Player.Type("touch Player RageOrb"));
 		Player.Type("touch Player AnimatedBox");
 		Assert.Equal(0.2f, RageManager.instance.rageMeter.sliderValue, 4);
+
+		// A second orb taken while the first is still flying: each goes back to its own place.
+		Transform first = Player.Find("RageOrbModel").transform;
+		first.position = new Vector3(0f, 1f, 10f);
+		GameObject orb = new GameObject("RageOrb2");
+		orb.AddComponent<BoxCollider>();
+		orb.tag = "Rage";
+		GameObject model = new GameObject("RageOrbModel2");
+		model.AddComponent<Animation>();
+		model.transform.parent = orb.transform;
+		model.transform.position = new Vector3(0f, 1f, 30f);
+		Player.Type("touch Player RageOrb", "wait 0.2", "touch Player RageOrb2", "wait 1");
+		Assert.Equal(new Vector3(0f, 1f, 10f), first.position);
+		Assert.Equal(new Vector3(0f, 1f, 30f), model.transform.position);
 	}
 
 	[Fact]
