@@ -3,10 +3,12 @@ using System.Collections; using System.Collections.Generic; using UnityEngine;
 public class ButtonLabelSize : MonoBehaviour
 {
     private Vector3 normalPos;
+    private Vector3 normalScale;
 
     void Awake()
     {
         normalPos = transform.localPosition;
+        normalScale = transform.localScale;
     }
 
 	void OnEnable ()
@@ -15,11 +17,13 @@ public class ButtonLabelSize : MonoBehaviour
         if (Localization.instance.currentLanguage == "Chinese" || Localization.instance.currentLanguage == "HongKong" || Localization.instance.currentLanguage == "Taiwan" || Localization.instance.currentLanguage == "Japanese")
         {
             transform.localPosition = new Vector3(0, normalPos.y, normalPos.z);
+            transform.localScale = normalScale;
         }
         //English
         else if (Localization.instance.currentLanguage == "English")
         {
             transform.localPosition = normalPos;
+            transform.localScale = normalScale;
         }
         //European
         else if (Localization.instance.currentLanguage == "Spanish" || Localization.instance.currentLanguage == "Mexico"
@@ -65,6 +69,7 @@ public class ButtonLabelSize : MonoBehaviour
             else
             {
                 transform.localPosition = normalPos;
+                transform.localScale = normalScale;
             }
         }
     }
