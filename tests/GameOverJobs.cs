@@ -27,7 +27,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J38_CliffFallFreezesTheRunThenTheBoughtFreeReviveIsUsedOnceAndTheNextDeathShowsGameOver()
+	public void CliffFallFreezesTheRunThenTheBoughtFreeReviveIsUsedOnceAndTheNextDeathShowsGameOver()
 	{
 		Player.StartRun("Sting", false, () => PlayerPrefs.SetInt("FreeRevive", 0));
 		List<string> lines = Player.Type("wait 1", "touch DeathSafetyNet Player", "touch DeathSafetyNet Player");
@@ -51,7 +51,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J38_InTheTutorialDeathRevivesWithoutAGameOverScreen()
+	public void InTheTutorialDeathRevivesWithoutAGameOverScreen()
 	{
 		Player.StartRun("Sting", true);
 		List<string> lines = Player.Type("call Player_Life PlayerHit", "wait 1.1");
@@ -62,7 +62,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J44_GameOverShowsOnePanelTheFirstRuleThatHoldsPicks()
+	public void GameOverShowsOnePanelTheFirstRuleThatHoldsPicks()
 	{
 		Player.StartRun("Sting", false);
 		Player.Type("call Player_Life PlayerHit", "wait 1.1");
@@ -75,7 +75,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J45_SkippingTheOffersFadesTheMusicAndShowsTheResults()
+	public void SkippingTheOffersFadesTheMusicAndShowsTheResults()
 	{
 		Player.StartRun("Sting", false);
 		Player.Type("call Player_Life PlayerHit", "wait 1.1", "click Button_NoReviveGO");
@@ -87,7 +87,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J45_FailedPurchaseLeadsBackToTheOfferAndAPaidFreeReviveRevivesAtOnce()
+	public void FailedPurchaseLeadsBackToTheOfferAndAPaidFreeReviveRevivesAtOnce()
 	{
 		Player.StartRun("Sting", false);
 		Player.Type("call Player_Life PlayerHit", "wait 1.1");
@@ -106,7 +106,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J45_SaveMeCostsAGemPerDeathOfTheRunAndWithTooFewGemsOffersThem()
+	public void SaveMeCostsAGemPerDeathOfTheRunAndWithTooFewGemsOffersThem()
 	{
 		Player.StartRun("Sting", false, () => PlayerPrefs.SetInt("GemTotal", 3));
 		Player.Type("call Player_Life PlayerHit", "wait 1.1", "click Button_NoReviveGO", "click Button_SaveMe");
@@ -128,7 +128,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J46_ResultsCountUpSaveTheHighScoreAndPayTheLevelRewardIntoTheTotals()
+	public void ResultsCountUpSaveTheHighScoreAndPayTheLevelRewardIntoTheTotals()
 	{
 		Player.StartRun("Sting", false, () =>
 		{
@@ -154,7 +154,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J47_RunAgainStartsANewRunWithTheRunsCountersReset()
+	public void RunAgainStartsANewRunWithTheRunsCountersReset()
 	{
 		Player.StartRun("Sting", false, () => PlayerPrefs.SetInt("FreeRevive", 0));
 		Player.Type("set CoinManager CoinManager.enemyLevel 1", "call CoinManager AddEnemyCoins", "set StatsManager StatsManager.killCount 4", "touch DeathSafetyNet Player", "wait 5");
@@ -172,7 +172,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J47_OnLevelThreeTheRewardPanelLeadsToTheUpgradeHintAndOnToTheMenu()
+	public void OnLevelThreeTheRewardPanelLeadsToTheUpgradeHintAndOnToTheMenu()
 	{
 		Player.StartRun("Sting", false, () =>
 		{
@@ -188,7 +188,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J48_EachGameOverBanksThatRunsCoinsOnceWithTheRecords()
+	public void EachGameOverBanksThatRunsCoinsOnceWithTheRecords()
 	{
 		Player.StartRun("Sting", false, () =>
 		{
@@ -210,7 +210,7 @@ public class GameOverJobs
 	}
 
 	[Fact]
-	public void J49_GameOverSavesEachAchievementWhoseRuleHoldsAndKeepsThoseSaved()
+	public void GameOverSavesEachAchievementWhoseRuleHoldsAndKeepsThoseSaved()
 	{
 		Player.StartRun("Sting", false, () =>
 		{

@@ -12,7 +12,7 @@ public class IntroJobs
 	const string EnglishStory = "label story: Long ago, the tyrant Nimus seized the kingdom and filled it with monsters.";
 
 	[Fact]
-	public void J01_StartLogsInAndTheSavedLanguagesStoryBeginsASecondLater()
+	public void StartLogsInAndTheSavedLanguagesStoryBeginsASecondLater()
 	{
 		List<string> boot = new List<string>();
 		Player.Start(0, () =>
@@ -33,7 +33,7 @@ public class IntroJobs
 	}
 
 	[Fact]
-	public void J02_FirstLaunchPickerSavesTheChosenLanguageAndStartsTheStoryInIt()
+	public void FirstLaunchPickerSavesTheChosenLanguageAndStartsTheStoryInIt()
 	{
 		Player.Start(0);
 		Assert.Equal("Chinese", Localization.instance.currentLanguage);
@@ -49,7 +49,7 @@ public class IntroJobs
 	}
 
 	[Fact]
-	public void J03_StoryStepsThroughItsTextsIgnoresAClickMidTransitionAndLoadsTheMainScene()
+	public void StoryStepsThroughItsTextsIgnoresAClickMidTransitionAndLoadsTheMainScene()
 	{
 		Player.Start(0, () => PlayerPrefs.SetString("Language", "English"));
 		Assert.Contains(EnglishStory, Player.Type("wait 1.7"));
@@ -68,7 +68,7 @@ public class IntroJobs
 	}
 
 	[Fact]
-	public void J10_MainScreenFlagSwitchesLaterTextsAndTheIconAndCancelKeepsTheLanguage()
+	public void MainScreenFlagSwitchesLaterTextsAndTheIconAndCancelKeepsTheLanguage()
 	{
 		Player.Start(1, () => PlayerPrefs.SetString("Language", "Chinese"));
 		Assert.Contains("shown mainUIPanels[1]", Player.Type("click Button_SetLocalization"));
@@ -82,7 +82,7 @@ public class IntroJobs
 	}
 
 	[Fact]
-	public void J06_MainSceneLoadShowsTheFlagOfTheCurrentLanguage()
+	public void MainSceneLoadShowsTheFlagOfTheCurrentLanguage()
 	{
 		List<string> boot = new List<string>();
 		Player.Start(1, () =>
@@ -95,7 +95,7 @@ public class IntroJobs
 	}
 
 	[Fact]
-	public void J06_ButtonLabelsArePlacedPerLanguageWhenTheyShow()
+	public void ButtonLabelsArePlacedPerLanguageWhenTheyShow()
 	{
 		Player.Start(1, () => PlayerPrefs.SetString("Language", "French"));
 		Player.Type("click Button_Menu");
@@ -112,7 +112,7 @@ public class IntroJobs
 	}
 
 	[Fact]
-	public void J04_EscapeQuitsThroughTheSdkSavingThePrefs()
+	public void EscapeQuitsThroughTheSdkSavingThePrefs()
 	{
 		string prefs = Path.Combine(Path.GetTempPath(), "intro-jobs-" + Guid.NewGuid().ToString("N") + ".prefs");
 		ProcessStartInfo info = new ProcessStartInfo("dotnet")
@@ -146,7 +146,7 @@ public class IntroJobs
 	}
 
 	[Fact]
-	public void J06_MenuArrowPulsesWhileShownAndTheOrbHolderMovesWhenTheRunStarts()
+	public void MenuArrowPulsesWhileShownAndTheOrbHolderMovesWhenTheRunStarts()
 	{
 		Player.StartAs("Sting", true);
 		Transform arrow = Player.Find("NotificationArrow").transform;
@@ -159,7 +159,7 @@ public class IntroJobs
 	}
 
 	[Fact]
-	public void J06_DontDestroyKeepsOneGarbageCollectorThatCollectsEveryFrameFreqFrames()
+	public void DontDestroyKeepsOneGarbageCollectorThatCollectsEveryFrameFreqFrames()
 	{
 		Player.Start(1);
 		SceneManager.LoadScene(0);
@@ -171,7 +171,7 @@ public class IntroJobs
 	}
 
 	[Fact]
-	public void J06_NGUIDebugKeepsTheLast21LinesOnOnePersistentObject()
+	public void NGUIDebugKeepsTheLast21LinesOnOnePersistentObject()
 	{
 		Player.Start(0);
 		for (int i = 0; i < 25; i++)

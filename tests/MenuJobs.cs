@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 7: the main scene's boot and the menus (J07-J09, J11-J15), typed as a player would.
+/// The main scene's boot and the menus, typed as a player would.
 /// </summary>
 public class MenuJobs
 {
@@ -22,7 +22,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J07_BootLoadsTheWalletAndTheSavedHeroWithItsArmorAndWeapon()
+	public void BootLoadsTheWalletAndTheSavedHeroWithItsArmorAndWeapon()
 	{
 		Lioness(() =>
 		{
@@ -46,7 +46,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J07_AHeroWithNothingSavedGetsTheDefaults()
+	public void AHeroWithNothingSavedGetsTheDefaults()
 	{
 		Player.StartAs("Sting", true);
 		Assert.Equal(1, PlayerPrefs.GetInt("Life_Sting"));
@@ -58,7 +58,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J08_VipGetsTwentyFiveGemsOnTheDaysFirstStartOnly()
+	public void VipGetsTwentyFiveGemsOnTheDaysFirstStartOnly()
 	{
 		string today = "VIP_" + System.DateTime.Today.ToString("yyyy/MM/dd");
 		Lioness(() =>
@@ -80,7 +80,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J09_MenuShowsTheSavedCountersAndPlayStartsARun()
+	public void MenuShowsTheSavedCountersAndPlayStartsARun()
 	{
 		Lioness(() =>
 		{
@@ -100,7 +100,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J11_OptionsShowTheSavedSettingsAndBackSavesTheSliders()
+	public void OptionsShowTheSavedSettingsAndBackSavesTheSliders()
 	{
 		Lioness(() => PlayerPrefs.SetFloat("Sensitivity", 0.7f));
 		Player.Type("click Button_Menu", "click Button_Options");
@@ -122,7 +122,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J12_StatsShowTheSavedRecordsAndTheHerosLevel()
+	public void StatsShowTheSavedRecordsAndTheHerosLevel()
 	{
 		Lioness(() =>
 		{
@@ -149,7 +149,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J13_ChallengePagesSwitchTabsAndCameraAndShowTheProgress()
+	public void ChallengePagesSwitchTabsAndCameraAndShowTheProgress()
 	{
 		Lioness(() =>
 		{
@@ -174,7 +174,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J14_CharacterScreenSlidesToAnOwnedHeroAndSelectsIt()
+	public void CharacterScreenSlidesToAnOwnedHeroAndSelectsIt()
 	{
 		Lioness(() =>
 		{
@@ -208,7 +208,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J14_AHeroNotOwnedIsLockedAndOpensTheStoreUnlessTheOtherReachedLevelTen()
+	public void AHeroNotOwnedIsLockedAndOpensTheStoreUnlessTheOtherReachedLevelTen()
 	{
 		Lioness();
 		Player.Type("click Button_Menu", "click Button_Characters", "click Button_MoveCharacterRight", "wait 1.2");
@@ -226,7 +226,7 @@ public class MenuJobs
 	}
 
 	[Fact]
-	public void J15_FirstRunChoosesAHeroThenTheRunBegins()
+	public void FirstRunChoosesAHeroThenTheRunBegins()
 	{
 		Player.StartRun(null, true);
 		Assert.True(Player.Find("PlayerChoose").activeSelf);

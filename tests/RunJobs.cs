@@ -5,7 +5,7 @@ using Xunit;
 public class RunJobs
 {
 	[Fact]
-	public void J30_PauseCountsDownToResumeAndItsConfirmPanelsLeadToMenuOrNewRun()
+	public void PauseCountsDownToResumeAndItsConfirmPanelsLeadToMenuOrNewRun()
 	{
 		Player.StartRun("Sting", false, () => PlayerPrefs.SetString("RageAbility", "KingOfThieves"));
 		Assert.Contains("shown UI_Pause", Player.Type("click Button_Pause"));
@@ -37,7 +37,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J31_TutorialPromptsRunInTurnThenTheTutorialIsSavedAndItsPanelCloses()
+	public void TutorialPromptsRunInTurnThenTheTutorialIsSavedAndItsPanelCloses()
 	{
 		Assert.Contains("shown UI_Tutorial", Player.StartRun("Sting", true));
 		for (int i = 0; i < 4; i++)
@@ -57,7 +57,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J32_RageOrbFillsTheMeterAndTheFirstTutorialOrbWaitsForItsButton()
+	public void RageOrbFillsTheMeterAndTheFirstTutorialOrbWaitsForItsButton()
 	{
 		Player.StartRun("Sting", true);
 		Assert.Equal(new[] { "shown tutorialObjects[4]", "sound powerCollect" }, Player.Type("touch Player RageOrb"));
@@ -84,7 +84,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J33_EnemyLevelHintShowsASecondLaterUnlessTheHeroIsStunned()
+	public void EnemyLevelHintShowsASecondLaterUnlessTheHeroIsStunned()
 	{
 		Player.StartRun("Sting", false);
 		Assert.DoesNotContain("shown tutorialObjects[7]", Player.Type("touch EnemyLevelTriggerTutorial Player", "wait 0.9"));
@@ -96,7 +96,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J34_TreasureBoxPaysOncePerOpeningWhileTheHeroAttacks()
+	public void TreasureBoxPaysOncePerOpeningWhileTheHeroAttacks()
 	{
 		Player.StartRun("Sting", false);
 		CoinManager coins = CoinManager.instance;
@@ -119,7 +119,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J34_TreasureBoxGivesFiveCoinsInTheTutorialAndOnARareRollAGem()
+	public void TreasureBoxGivesFiveCoinsInTheTutorialAndOnARareRollAGem()
 	{
 		Player.StartRun("Sting", true);
 		Player.Type("set Player Player_Controller.jumpAttack true", "touch AnimatedBox Player");
@@ -132,7 +132,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J35_EnemyCoinsCountWithThieveryMultiplierAndThiefAndResetDropsThem()
+	public void EnemyCoinsCountWithThieveryMultiplierAndThiefAndResetDropsThem()
 	{
 		Player.StartRun("Sting", false, () =>
 		{
@@ -151,7 +151,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J36_ExperienceGrowsByTheLevelsStepTimesItsMultiplierUntilLevelTen()
+	public void ExperienceGrowsByTheLevelsStepTimesItsMultiplierUntilLevelTen()
 	{
 		Player.StartRun("Sting", false, () =>
 		{
@@ -178,7 +178,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J37_HitTakesALifeAndTheLastOneStartsTheDeath()
+	public void HitTakesALifeAndTheLastOneStartsTheDeath()
 	{
 		Player.StartRun("Sting", false, () => PlayerPrefs.SetInt("Life_Sting", 2));
 		Assert.Equal(new[] { "label labelHP: " + Player.L("armor2") + 1 }, Player.Type("call Player_Life PlayerHit"));
@@ -187,7 +187,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J39_LevelChangeSwitchesMusicOffLevelOneAndDropsTheIntroScenery()
+	public void LevelChangeSwitchesMusicOffLevelOneAndDropsTheIntroScenery()
 	{
 		Player.StartRun("Sting", false);
 		AudioSource music = AudioMusic.instance.GetComponent<AudioSource>();
@@ -207,7 +207,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J40_NimusVoiceLinesOnItsOwnColliderOnly()
+	public void NimusVoiceLinesOnItsOwnColliderOnly()
 	{
 		Player.StartRun("Sting", false);
 		Assert.Equal(new[] { "sound nimbotsAttack" }, Player.Type("touch SoundTrigger Nimus"));
@@ -217,7 +217,7 @@ public class RunJobs
 	}
 
 	[Fact]
-	public void J43_EachParticlePairShowsAndHidesItsEffect()
+	public void EachParticlePairShowsAndHidesItsEffect()
 	{
 		Player.StartRun("Sting", false);
 		string[] names = { "Stars", "LevelUp", "Protection", "Coins", "Gem", "Faedora", "Revive", "FavorGods", "Thief", "Land", "Swift", "Leaves", "BossHalo", "Parry" };

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The coin shop (J16-J25): abilities, weapons, armor and armor upgrades, from the menu as a player goes.
+/// The coin shop: abilities, weapons, armor and armor upgrades, from the menu as a player goes.
 /// </summary>
 public class ShopJobs
 {
@@ -20,7 +20,7 @@ public class ShopJobs
 	}
 
 	[Fact]
-	public void J16_AbilitiesScreenShowsEquippedOwnedAndPricedAbilities()
+	public void AbilitiesScreenShowsEquippedOwnedAndPricedAbilities()
 	{
 		Start("Sting", 0, () =>
 		{
@@ -37,7 +37,7 @@ public class ShopJobs
 	}
 
 	[Fact]
-	public void J17_BuyingAnAbilityTakesItsPriceAndSavesItOnlyWithEnoughCoins()
+	public void BuyingAnAbilityTakesItsPriceAndSavesItOnlyWithEnoughCoins()
 	{
 		Start("Sting", 300);
 		Player.Type("click Button_Menu", "click Button_Abilities");
@@ -52,7 +52,7 @@ public class ShopJobs
 	}
 
 	[Fact]
-	public void J18_ConfirmedAbilityIsEquippedAndDeclinedOneIsNot()
+	public void ConfirmedAbilityIsEquippedAndDeclinedOneIsNot()
 	{
 		Start("Sting", 0, () =>
 		{
@@ -77,7 +77,7 @@ public class ShopJobs
 	}
 
 	[Fact]
-	public void J19_WeaponsScreenBrowsesNamesStatsAndPricesWithinItsEnds()
+	public void WeaponsScreenBrowsesNamesStatsAndPricesWithinItsEnds()
 	{
 		Start("Sting", 0, () => PlayerPrefs.SetInt("Weapon1_Sting", 1));
 		List<string> open = Player.Type("click Button_Menu", "click Button_Weapons");
@@ -96,7 +96,7 @@ public class ShopJobs
 	}
 
 	[Fact]
-	public void J20_BuyingAWeaponTakesItsPriceAndSavesItOnlyWithEnoughCoins()
+	public void BuyingAWeaponTakesItsPriceAndSavesItOnlyWithEnoughCoins()
 	{
 		Start("Sting", 300);
 		Player.Type("click Button_Menu", "click Button_Weapons", "click Button_Right");
@@ -111,7 +111,7 @@ public class ShopJobs
 	}
 
 	[Fact]
-	public void J21_EquippingAWeaponShowsItAndSetsDamageAndThievery()
+	public void EquippingAWeaponShowsItAndSetsDamageAndThievery()
 	{
 		Start("Sting", 0, () => PlayerPrefs.SetInt("Weapon3_Sting", 1));
 		Player.Type("click Button_Menu", "click Button_Weapons", "click Button_Right", "click Button_Right", "click Button_Right");
@@ -126,7 +126,7 @@ public class ShopJobs
 	}
 
 	[Fact]
-	public void J22_ArmorScreenShowsTheWornArmorAndBrowsesWithinItsEnds()
+	public void ArmorScreenShowsTheWornArmorAndBrowsesWithinItsEnds()
 	{
 		Start("Sting", 0, () =>
 		{
@@ -148,7 +148,7 @@ public class ShopJobs
 	}
 
 	[Fact]
-	public void J23_BuyingAnArmorTakesItsPriceOrOpensTheStore()
+	public void BuyingAnArmorTakesItsPriceOrOpensTheStore()
 	{
 		Start("Sting", 1000);
 		Player.Type("click Button_Menu", "click Button_Armor", "click Button_Right");
@@ -162,7 +162,7 @@ public class ShopJobs
 	}
 
 	[Fact]
-	public void J24_EquippingAnArmorSetsRageAndLifeByItsLevel()
+	public void EquippingAnArmorSetsRageAndLifeByItsLevel()
 	{
 		Start("Sting", 0, () =>
 		{
@@ -182,7 +182,7 @@ public class ShopJobs
 	}
 
 	[Fact]
-	public void J25_UpgradingTheWornArmorToTheTopThenTooFewCoinsOpenTheStore()
+	public void UpgradingTheWornArmorToTheTopThenTooFewCoinsOpenTheStore()
 	{
 		Start("Sting", 800);
 		Player.Type("click Button_Menu", "click Button_Armor");
