@@ -50,13 +50,13 @@ public class NGUIDebug : MonoBehaviour
     {
         // Draws the XY rectangle of the bounds at the centre depth, for one frame only.
         Vector3 center = b.center;
-        Vector3 around = b.center - b.extents;
+        Vector3 min = b.center - b.extents;
         Vector3 max = b.center + b.extents;
 
-        Debug.DrawLine(new Vector3(around.x, around.y, center.z), new Vector3(max.x, around.y, center.z), Color.red);
-        Debug.DrawLine(new Vector3(around.x, around.y, center.z), new Vector3(around.x, max.y, center.z), Color.red);
-        Debug.DrawLine(new Vector3(max.x, around.y, center.z), new Vector3(max.x, max.y, center.z), Color.red);
-        Debug.DrawLine(new Vector3(around.x, max.y, center.z), new Vector3(max.x, max.y, center.z), Color.red);
+        Debug.DrawLine(new Vector3(min.x, min.y, center.z), new Vector3(max.x, min.y, center.z), Color.red);
+        Debug.DrawLine(new Vector3(min.x, min.y, center.z), new Vector3(min.x, max.y, center.z), Color.red);
+        Debug.DrawLine(new Vector3(max.x, min.y, center.z), new Vector3(max.x, max.y, center.z), Color.red);
+        Debug.DrawLine(new Vector3(min.x, max.y, center.z), new Vector3(max.x, max.y, center.z), Color.red);
     }// DrawBounds
 
     void OnGUI ()

@@ -54,11 +54,11 @@ public class NimusBattleManager : MonoBehaviour
     {
         int n = Random.Range(0, bombs.Length);
         int start = n;
-        bool value = false;
+        bool found = false;
 
-        while (value == false)
+        while (found == false)
         {
-            value = true;
+            found = true;
 
             if (n < bombs.Length - 1)
             {
@@ -76,7 +76,7 @@ public class NimusBattleManager : MonoBehaviour
 
             if (bombs[n].activeSelf)
             {
-                value = false;
+                found = false;
             }
         }
 
