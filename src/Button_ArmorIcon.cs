@@ -520,9 +520,9 @@ public class Button_ArmorIcon : MonoBehaviour {
                             UIManager.instance.iconArmor[0].SetActive(true);
                             UIManager.instance.iconArmor[1].SetActive(false);
 
-                            string armor3Lvl = Localization.instance.Get("armor15");
-                            labelLevel.text = armor3Lvl;
-                            armorTitle.GetComponent<UILabel>().text = armor3Lvl;
+                            string armor0Title = Localization.instance.Get("armor15");
+                            labelLevel.text = armor0Title;
+                            armorTitle.GetComponent<UILabel>().text = armor0Title;
 
                             // The level line shows the "equipped" text only when the armor being
                             // viewed is the saved current armor. Otherwise it is left empty.
@@ -558,9 +558,9 @@ public class Button_ArmorIcon : MonoBehaviour {
                             UIManager.instance.iconArmor[1].SetActive(true);
                             UIManager.instance.iconArmor[2].SetActive(false);
 
-                            string armor4Lvl = Localization.instance.Get("armor16");
-                            labelLevel.text = armor4Lvl;
-                            armorTitle.GetComponent<UILabel>().text = armor4Lvl;
+                            string armor1Title = Localization.instance.Get("armor16");
+                            labelLevel.text = armor1Title;
+                            armorTitle.GetComponent<UILabel>().text = armor1Title;
 
                             button_Buy_Equip.GetComponent<Collider>().enabled = true;
                             UIManager.instance.armorUpgrades[10].GetComponent<Collider>().enabled = true;

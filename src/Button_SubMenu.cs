@@ -1119,8 +1119,7 @@ public class Button_SubMenu : MonoBehaviour {
 
                 // A balance snapshot, used only for the "coins/price" text. The colour checks
                 // below read PlayerPrefs again.
-                int coinTotalArmorStats = PlayerPrefs.GetInt("CoinTotal");
-                string coinStatsArmor = coinTotalArmorStats.ToString();
+                string coinStatsArmor = PlayerPrefs.GetInt("CoinTotal").ToString();
 
                 if (GameManager.instance.activePlayer == "Sting") {
                     // Picks the panel text from the armor slot being browsed (armorCountSting),

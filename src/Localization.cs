@@ -55,7 +55,7 @@ public class Localization : MonoBehaviour
     /// Maps a language name, which must equal the TextAsset name, to the case index in LoadFont. A
     /// name missing here loads text but no fonts.
     /// </summary>
-    static Dictionary<string, int> fs = new Dictionary<string, int>(10)
+    static Dictionary<string, int> languageIndex = new Dictionary<string, int>(10)
     {
         { "English", 0 },
         { "French", 1 },
@@ -302,7 +302,7 @@ public class Localization : MonoBehaviour
         {
             int index;
 
-            if (fs.TryGetValue(language, out index))
+            if (languageIndex.TryGetValue(language, out index))
             {
                 // A component made at runtime has no fonts yet.
                 if (fonts == null || fonts.Length == 0)
