@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Starts a purchase whose product number comes from the button's GameObject name; renaming a
@@ -8,7 +7,6 @@ using System.Collections.Generic;
 public class Button_BuyIAP : MonoBehaviour
 {
 
-	private static Dictionary<string, int> gc;   
   
 	void OnClick()
 	{
