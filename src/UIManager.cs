@@ -481,11 +481,11 @@ public class UIManager : MonoBehaviour
 					{
 						case 0:
 						
-						foreach(GameObject gun in playerWeapons_S1)
+						foreach(GameObject weapon in playerWeapons_S1)
 						{
-							if(gun != playerWeapons_S1[0])
+							if(weapon != playerWeapons_S1[0])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -500,11 +500,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_S2)
+						foreach (GameObject weapon in playerWeapons_S2)
 						{
-							if(gun != playerWeapons_S2[0])
+							if(weapon != playerWeapons_S2[0])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -517,11 +517,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_S3)
+						foreach (GameObject weapon in playerWeapons_S3)
 						{
-							if(gun != playerWeapons_S3[0])
+							if(weapon != playerWeapons_S3[0])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -543,11 +543,11 @@ public class UIManager : MonoBehaviour
 						// Lioness weapons come in pairs. Weapon n uses slots 2n and 2n+1 of the
 						// array (weapon 0 uses 0 and 1), and each array needs at least 12 entries
 						// for weapon 5.
-						foreach(GameObject gun in playerWeapons_L1)
+						foreach(GameObject weapon in playerWeapons_L1)
 						{
-							if(gun != playerWeapons_L1[0] && gun != playerWeapons_L1[1])
+							if(weapon != playerWeapons_L1[0] && weapon != playerWeapons_L1[1])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -563,11 +563,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_L2)
+						foreach (GameObject weapon in playerWeapons_L2)
 						{
-							if(gun != playerWeapons_L2[0] && gun != playerWeapons_L2[1])
+							if(weapon != playerWeapons_L2[0] && weapon != playerWeapons_L2[1])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -581,11 +581,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_L3)
+						foreach (GameObject weapon in playerWeapons_L3)
 						{
-							if(gun != playerWeapons_L3[0] && gun != playerWeapons_L3[1])
+							if(weapon != playerWeapons_L3[0] && weapon != playerWeapons_L3[1])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -610,11 +610,11 @@ public class UIManager : MonoBehaviour
 						
 						// Sting weapon n uses slot n of the array for the current armor, so each
 						// Sting array needs at least 6 entries.
-						foreach (GameObject gun in playerWeapons_S1)
+						foreach (GameObject weapon in playerWeapons_S1)
 						{
-							if(gun != playerWeapons_S1[1])
+							if(weapon != playerWeapons_S1[1])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -627,11 +627,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_S2)
+						foreach (GameObject weapon in playerWeapons_S2)
 						{
-							if(gun != playerWeapons_S2[1])
+							if(weapon != playerWeapons_S2[1])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -644,11 +644,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_S3)
+						foreach (GameObject weapon in playerWeapons_S3)
 						{
-							if(gun != playerWeapons_S3[1])
+							if(weapon != playerWeapons_S3[1])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -667,11 +667,11 @@ public class UIManager : MonoBehaviour
 						case 0:
 						
 						// Weapon 1 for Lioness uses slots 2 and 3 (2n and 2n+1 with n = 1).
-						foreach(GameObject gun in playerWeapons_L1)
+						foreach(GameObject weapon in playerWeapons_L1)
 						{
-							if(gun != playerWeapons_L1[2] && gun != playerWeapons_L1[3])
+							if(weapon != playerWeapons_L1[2] && weapon != playerWeapons_L1[3])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -685,11 +685,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_L2)
+						foreach (GameObject weapon in playerWeapons_L2)
 						{
-							if(gun != playerWeapons_L2[2] && gun != playerWeapons_L2[3])
+							if(weapon != playerWeapons_L2[2] && weapon != playerWeapons_L2[3])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -703,11 +703,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_L3)
+						foreach (GameObject weapon in playerWeapons_L3)
 						{
-							if(gun != playerWeapons_L3[2] && gun != playerWeapons_L3[3])
+							if(weapon != playerWeapons_L3[2] && weapon != playerWeapons_L3[3])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -730,11 +730,11 @@ public class UIManager : MonoBehaviour
 					{
 						case 0:
 						
-						foreach(GameObject gun in playerWeapons_S1)
+						foreach(GameObject weapon in playerWeapons_S1)
 						{
-							if(gun != playerWeapons_S1[2])
+							if(weapon != playerWeapons_S1[2])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -747,11 +747,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_S2)
+						foreach (GameObject weapon in playerWeapons_S2)
 						{
-							if(gun != playerWeapons_S2[2])
+							if(weapon != playerWeapons_S2[2])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -764,11 +764,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_S3)
+						foreach (GameObject weapon in playerWeapons_S3)
 						{
-							if(gun != playerWeapons_S3[2])
+							if(weapon != playerWeapons_S3[2])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -786,11 +786,11 @@ public class UIManager : MonoBehaviour
 					{
 						case 0:
 						
-						foreach(GameObject gun in playerWeapons_L1)
+						foreach(GameObject weapon in playerWeapons_L1)
 						{
-							if(gun != playerWeapons_L1[4] && gun != playerWeapons_L1[5])
+							if(weapon != playerWeapons_L1[4] && weapon != playerWeapons_L1[5])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -804,11 +804,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_L2)
+						foreach (GameObject weapon in playerWeapons_L2)
 						{
-							if(gun != playerWeapons_L2[4] && gun != playerWeapons_L2[5])
+							if(weapon != playerWeapons_L2[4] && weapon != playerWeapons_L2[5])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -822,11 +822,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_L3)
+						foreach (GameObject weapon in playerWeapons_L3)
 						{
-							if(gun != playerWeapons_L3[4] && gun != playerWeapons_L3[5])
+							if(weapon != playerWeapons_L3[4] && weapon != playerWeapons_L3[5])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -849,11 +849,11 @@ public class UIManager : MonoBehaviour
 					{
 						case 0:
 						
-						foreach(GameObject gun in playerWeapons_S1)
+						foreach(GameObject weapon in playerWeapons_S1)
 						{
-							if(gun != playerWeapons_S1[3])
+							if(weapon != playerWeapons_S1[3])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -866,11 +866,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_S2)
+						foreach (GameObject weapon in playerWeapons_S2)
 						{
-							if(gun != playerWeapons_S2[3])
+							if(weapon != playerWeapons_S2[3])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -883,11 +883,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_S3)
+						foreach (GameObject weapon in playerWeapons_S3)
 						{
-							if(gun != playerWeapons_S3[3])
+							if(weapon != playerWeapons_S3[3])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -907,11 +907,11 @@ public class UIManager : MonoBehaviour
 						
 						// Weapon 3 uses slots 6 and 7. Worked example: n = 3 gives 2*3 = 6 and
 						// 2*3+1 = 7.
-						foreach(GameObject gun in playerWeapons_L1)
+						foreach(GameObject weapon in playerWeapons_L1)
 						{
-							if(gun != playerWeapons_L1[6] && gun != playerWeapons_L1[7])
+							if(weapon != playerWeapons_L1[6] && weapon != playerWeapons_L1[7])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -925,11 +925,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_L2)
+						foreach (GameObject weapon in playerWeapons_L2)
 						{
-							if(gun != playerWeapons_L2[6] && gun != playerWeapons_L2[7])
+							if(weapon != playerWeapons_L2[6] && weapon != playerWeapons_L2[7])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -943,11 +943,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_L3)
+						foreach (GameObject weapon in playerWeapons_L3)
 						{
-							if(gun != playerWeapons_L3[6] && gun != playerWeapons_L3[7])
+							if(weapon != playerWeapons_L3[6] && weapon != playerWeapons_L3[7])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -970,11 +970,11 @@ public class UIManager : MonoBehaviour
 					{
 						case 0:
 						
-						foreach(GameObject gun in playerWeapons_S1)
+						foreach(GameObject weapon in playerWeapons_S1)
 						{
-							if(gun != playerWeapons_S1[4])
+							if(weapon != playerWeapons_S1[4])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -987,11 +987,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_S2)
+						foreach (GameObject weapon in playerWeapons_S2)
 						{
-							if(gun != playerWeapons_S2[4])
+							if(weapon != playerWeapons_S2[4])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -1004,11 +1004,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_S3)
+						foreach (GameObject weapon in playerWeapons_S3)
 						{
-							if(gun != playerWeapons_S3[4])
+							if(weapon != playerWeapons_S3[4])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -1026,11 +1026,11 @@ public class UIManager : MonoBehaviour
 					{
 						case 0:
 						
-						foreach(GameObject gun in playerWeapons_L1)
+						foreach(GameObject weapon in playerWeapons_L1)
 						{
-							if(gun != playerWeapons_L1[8] && gun != playerWeapons_L1[9])
+							if(weapon != playerWeapons_L1[8] && weapon != playerWeapons_L1[9])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -1044,11 +1044,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_L2)
+						foreach (GameObject weapon in playerWeapons_L2)
 						{
-							if(gun != playerWeapons_L2[8] && gun != playerWeapons_L2[9])
+							if(weapon != playerWeapons_L2[8] && weapon != playerWeapons_L2[9])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -1062,11 +1062,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_L3)
+						foreach (GameObject weapon in playerWeapons_L3)
 						{
-							if(gun != playerWeapons_L3[8] && gun != playerWeapons_L3[9])
+							if(weapon != playerWeapons_L3[8] && weapon != playerWeapons_L3[9])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -1089,11 +1089,11 @@ public class UIManager : MonoBehaviour
 					{
 						case 0:
 						
-						foreach(GameObject gun in playerWeapons_S1)
+						foreach(GameObject weapon in playerWeapons_S1)
 						{
-							if(gun != playerWeapons_S1[5])
+							if(weapon != playerWeapons_S1[5])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -1106,11 +1106,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_S2)
+						foreach (GameObject weapon in playerWeapons_S2)
 						{
-							if(gun != playerWeapons_S2[5])
+							if(weapon != playerWeapons_S2[5])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -1123,11 +1123,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_S3)
+						foreach (GameObject weapon in playerWeapons_S3)
 						{
-							if(gun != playerWeapons_S3[5])
+							if(weapon != playerWeapons_S3[5])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -1146,11 +1146,11 @@ public class UIManager : MonoBehaviour
 						case 0:
 						
 						// Weapon 5 uses slots 10 and 11, the highest pair read from these arrays.
-						foreach(GameObject gun in playerWeapons_L1)
+						foreach(GameObject weapon in playerWeapons_L1)
 						{
-							if(gun != playerWeapons_L1[10] && gun != playerWeapons_L1[11])
+							if(weapon != playerWeapons_L1[10] && weapon != playerWeapons_L1[11])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -1164,11 +1164,11 @@ public class UIManager : MonoBehaviour
 						
 						case 1:
 						
-						foreach (GameObject gun in playerWeapons_L2)
+						foreach (GameObject weapon in playerWeapons_L2)
 						{
-							if(gun != playerWeapons_L2[10] && gun != playerWeapons_L2[11])
+							if(weapon != playerWeapons_L2[10] && weapon != playerWeapons_L2[11])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
@@ -1182,11 +1182,11 @@ public class UIManager : MonoBehaviour
 						
 						case 2:
 						
-						foreach (GameObject gun in playerWeapons_L3)
+						foreach (GameObject weapon in playerWeapons_L3)
 						{
-							if(gun != playerWeapons_L3[10] && gun != playerWeapons_L3[11])
+							if(weapon != playerWeapons_L3[10] && weapon != playerWeapons_L3[11])
 							{
-								gun.SetActive(false);
+								weapon.SetActive(false);
 							}
 						}
 						
