@@ -2253,16 +2253,16 @@ public class UIManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Slides the game-over panel from its end marker to its start marker. lerpSpeed is 1, so
+	/// Slides the game-over panel from its end marker to its start marker. lerpDuration is 1, so
 	/// progress equals elapsed seconds.
 	/// </summary>
 	public IEnumerator RaiseGameOverUI()
 	{
-  float lerpSpeed = 1f;
+  float lerpDuration = 1f;
   float t = 0f;
   while (t < 1f)
   {
-			float progress = t / lerpSpeed;
+			float progress = t / lerpDuration;
 			panelGameOver.position = Vector3.Lerp(gameOverEndPosition.position, gameOverStartPosition.position, progress); 
 			yield return null;  
 			t += Time.deltaTime;
@@ -2273,11 +2273,11 @@ public class UIManager : MonoBehaviour
 	
 	public IEnumerator LowerGameOverUI()
 	{
-  float lerpSpeed = 1f;
+  float lerpDuration = 1f;
   float t = 0f;
   while (t < 1f)
   {
-			float progress = t / lerpSpeed;
+			float progress = t / lerpDuration;
 			panelGameOver.position = Vector3.Lerp(gameOverStartPosition.position, gameOverEndPosition.position, progress); 
 			yield return null;  
 			t += Time.deltaTime;
@@ -2329,13 +2329,13 @@ public class UIManager : MonoBehaviour
 					levelUpLabels[2].enabled = false;
 			}
 			
-			float lerpSpeed = 0.5f;
+			float lerpDuration = 0.5f;
 			float t = 0f;
-	// This loop runs until t reaches lerpSpeed (0.5 s), unlike the game-over slides that compare t
+	// This loop runs until t reaches lerpDuration (0.5 s), unlike the game-over slides that compare t
 	// with 1.
-	while (t < lerpSpeed)
+	while (t < lerpDuration)
 	{
-		float progress = t / lerpSpeed;
+		float progress = t / lerpDuration;
 		panelLevelUp.localPosition = Vector3.Lerp(levelUpStartPos, levelUpEndPos, progress); 
 		yield return null;  
 		t += Time.deltaTime;
@@ -2357,11 +2357,11 @@ public class UIManager : MonoBehaviour
 			Vector3 levelUpStartPos = panelLevelUp.localPosition;
 			Vector3 levelUpEndPos = panelLevelUp.localPosition + new Vector3(0f, 300f, 0f);
 			
-			float lerpSpeed = 0.5f;
+			float lerpDuration = 0.5f;
 			float t = 0f;
-	while (t < lerpSpeed)
+	while (t < lerpDuration)
 	{
-		float progress = t / lerpSpeed;
+		float progress = t / lerpDuration;
 		panelLevelUp.localPosition = Vector3.Lerp(levelUpStartPos, levelUpEndPos, progress); 
 		yield return null;  
 		t += Time.deltaTime;
@@ -2671,9 +2671,9 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	IEnumerator FadeOutUI()
 	{
-  float lerpSpeed = 1f;
+  float lerpDuration = 1f;
   float t = 0f;
-  while (t < lerpSpeed)
+  while (t < lerpDuration)
   {
       // The start is always opaque white, so a prompt that was not fully faded in jumps to full
       // white before fading.
@@ -2687,7 +2687,7 @@ public class UIManager : MonoBehaviour
     		endColor2 = new Color(fadeObject2.GetComponent<UISprite>().color.r, 
       fadeObject2.GetComponent<UISprite>().color.g, 
       fadeObject2.GetComponent<UISprite>().color.b, 0f);
-		    fadeObject2.GetComponent<UISprite>().color = Color.Lerp(startColor, endColor2, (t / lerpSpeed));
+		    fadeObject2.GetComponent<UISprite>().color = Color.Lerp(startColor, endColor2, (t / lerpDuration));
 			}
 
 			if(fadeObject3 != null)
@@ -2699,7 +2699,7 @@ public class UIManager : MonoBehaviour
 							endColor3 = new Color(fadeObject3.GetComponent<UISprite>().color.r, 
 									fadeObject3.GetComponent<UISprite>().color.g, 
 									fadeObject3.GetComponent<UISprite>().color.b, 0f);
-							fadeObject3.GetComponent<UISprite>().color = Color.Lerp(startColor, endColor3, (t / lerpSpeed));
+							fadeObject3.GetComponent<UISprite>().color = Color.Lerp(startColor, endColor3, (t / lerpDuration));
 					}
 
     		else
@@ -2707,11 +2707,11 @@ public class UIManager : MonoBehaviour
     			endColor3 = new Color(fadeObject3.GetComponent<Renderer>().material.color.r, 
     			fadeObject3.GetComponent<Renderer>().material.color.g, 
     			fadeObject3.GetComponent<Renderer>().material.color.b, 0f);
-				fadeObject3.GetComponent<Renderer>().material.color = Color.Lerp(startColor, endColor3, (t / lerpSpeed));
+				fadeObject3.GetComponent<Renderer>().material.color = Color.Lerp(startColor, endColor3, (t / lerpDuration));
 			}
 		}
 
-		fadeObject1.GetComponent<UILabel>().color = Color.Lerp(startColor, endColor, (t / lerpSpeed));
+		fadeObject1.GetComponent<UILabel>().color = Color.Lerp(startColor, endColor, (t / lerpDuration));
       
       yield return null;
 		t += Time.deltaTime;
@@ -2723,9 +2723,9 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	IEnumerator FadeInUI()
 	{
-  float lerpSpeed = 1f;
+  float lerpDuration = 1f;
   float t = 0f;
-  while (t < lerpSpeed)
+  while (t < lerpDuration)
   {
       endColor = Color.white;
       startColor = new Color(fadeObject1.GetComponent<UILabel>().color.r, 
@@ -2737,7 +2737,7 @@ public class UIManager : MonoBehaviour
     		startColor2 = new Color(fadeObject2.GetComponent<UISprite>().color.r, 
     		fadeObject2.GetComponent<UISprite>().color.g, 
     		fadeObject2.GetComponent<UISprite>().color.b, 0f);
-    		fadeObject2.GetComponent<UISprite>().color = Color.Lerp(startColor2, endColor, (t / lerpSpeed));
+    		fadeObject2.GetComponent<UISprite>().color = Color.Lerp(startColor2, endColor, (t / lerpDuration));
 			}
 
 			if(fadeObject3 != null)
@@ -2747,7 +2747,7 @@ public class UIManager : MonoBehaviour
 							startColor3 = new Color(fadeObject3.GetComponent<UISprite>().color.r, 
 							fadeObject3.GetComponent<UISprite>().color.g, 
 							fadeObject3.GetComponent<UISprite>().color.b, 0f);
-							fadeObject3.GetComponent<UISprite>().color = Color.Lerp(startColor3, endColor, (t / lerpSpeed));
+							fadeObject3.GetComponent<UISprite>().color = Color.Lerp(startColor3, endColor, (t / lerpDuration));
 					}
 
     		else
@@ -2755,11 +2755,11 @@ public class UIManager : MonoBehaviour
     		startColor3 = new Color(fadeObject3.GetComponent<Renderer>().material.color.r, 
     		fadeObject3.GetComponent<Renderer>().material.color.g, 
     		fadeObject3.GetComponent<Renderer>().material.color.b, 0f);
-    		fadeObject3.GetComponent<Renderer>().material.color = Color.Lerp(startColor3, endColor, (t / lerpSpeed));
+    		fadeObject3.GetComponent<Renderer>().material.color = Color.Lerp(startColor3, endColor, (t / lerpDuration));
 			}
 		}
 	
-		fadeObject1.GetComponent<UILabel>().color = Color.Lerp(startColor, endColor, (t / lerpSpeed));
+		fadeObject1.GetComponent<UILabel>().color = Color.Lerp(startColor, endColor, (t / lerpDuration));
 		yield return null;
 		t += Time.deltaTime;
 	}
@@ -2855,9 +2855,9 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public IEnumerator CountDown()
 	{
-			float lerpSpeed = 3.1f;
+			float lerpDuration = 3.1f;
 			float t = 0f;
-	while (t < lerpSpeed)
+	while (t < lerpDuration)
 	{		
 			if(t < 1.0f)
 			{
@@ -3015,12 +3015,12 @@ public class UIManager : MonoBehaviour
 
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.weaponSwoosh);
  
-			float lerpSpeed = goDuration;
+			float lerpDuration = goDuration;
 			float t = 0f;
 			
-			while (t < lerpSpeed)
+			while (t < lerpDuration)
 			{
-					float progress = t / lerpSpeed;
+					float progress = t / lerpDuration;
 
 					//lerp
 					s = (int)Mathf.Lerp(start, target, progress);
@@ -3069,12 +3069,12 @@ public class UIManager : MonoBehaviour
 			
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.weaponSwoosh);
  
- 			float lerpSpeed = goDuration;
+ 			float lerpDuration = goDuration;
 			float t = 0f;
 			
-			while (t < lerpSpeed)
+			while (t < lerpDuration)
 			{
-					float progress = t / lerpSpeed;
+					float progress = t / lerpDuration;
 
 					//lerp
 					c = (int)Mathf.Lerp(start, target, progress);
@@ -3121,12 +3121,12 @@ public class UIManager : MonoBehaviour
 			
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.powerUpFull);
  
- 			float lerpSpeed = xpDuration;
+ 			float lerpDuration = xpDuration;
 			float t = 0f;
 			
-			while (t < lerpSpeed)
+			while (t < lerpDuration)
 			{
-					float progress = t / lerpSpeed;
+					float progress = t / lerpDuration;
 
 					//lerp
 					gameOverAssets[4].GetComponent<UISlider>().sliderValue = Mathf.Lerp(start, target, progress);
@@ -3187,12 +3187,12 @@ public class UIManager : MonoBehaviour
 			Vector3 startPos = gameOverPanels[6].transform.localPosition;
 			Vector3 endPos = new Vector3(gameOverPanels[6].transform.localPosition.x, 100f, gameOverPanels[6].transform.localPosition.z);
 
-			float lerpSpeed = 0.5f;
+			float lerpDuration = 0.5f;
 			float t = 0f;
 			
-			while (t < lerpSpeed)
+			while (t < lerpDuration)
 			{
-					float progress = t / lerpSpeed;
+					float progress = t / lerpDuration;
 
 					//lerp
 					gameOverPanels[6].transform.localPosition = Vector3.Lerp(startPos, endPos, progress);
@@ -3210,11 +3210,11 @@ public class UIManager : MonoBehaviour
 			
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.weaponSwoosh);
 
-			float lerpSpeed2 = 0.5f;
+			float lerpDuration2 = 0.5f;
 			float t2 = 0f;
-					while (t2 < lerpSpeed2)
+					while (t2 < lerpDuration2)
 					{
-							float progress = t2 / lerpSpeed2;
+							float progress = t2 / lerpDuration2;
 
 							//lerp
 							gameOverPanels[6].transform.localPosition = Vector3.Lerp(endPos, startPos, progress);
@@ -3264,12 +3264,12 @@ public class UIManager : MonoBehaviour
 		startPosRewards = gameOverPanels[5].transform.localPosition;
 		endPosRewards = new Vector3(0f, gameOverPanels[5].transform.localPosition.y, gameOverPanels[5].transform.localPosition.z);
 		
-			float lerpSpeed = goDuration;
+			float lerpDuration = goDuration;
 			float t = 0f;
 			
-			while (t < lerpSpeed)
+			while (t < lerpDuration)
 			{
-					float progress = t / lerpSpeed;
+					float progress = t / lerpDuration;
 
 					//lerp
 					gameOverPanels[5].transform.localPosition = Vector3.Lerp(startPosRewards, endPosRewards, progress);
@@ -3403,12 +3403,12 @@ public class UIManager : MonoBehaviour
  
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.enemyBlock);
 
-			float lerpSpeed = goDuration;
+			float lerpDuration = goDuration;
 			float t = 0f;
 			
-			while (t < lerpSpeed)
+			while (t < lerpDuration)
 					{
-							float progress = t / lerpSpeed;
+							float progress = t / lerpDuration;
 
 							//lerp
 							coinR = (int)Mathf.Lerp(start, coin, progress);
@@ -3476,12 +3476,12 @@ public class UIManager : MonoBehaviour
 			
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.enemyBlock);
 
-			float lerpSpeed = goDuration;
+			float lerpDuration = goDuration;
 			float t = 0f;
 			
-			while (t < lerpSpeed)
+			while (t < lerpDuration)
 					{
-							float progress = t / lerpSpeed;
+							float progress = t / lerpDuration;
 
 							//lerp
 							coinR = (int)Mathf.Lerp(start, gem, progress);
