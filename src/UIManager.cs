@@ -102,8 +102,8 @@ public class UIManager : MonoBehaviour
 	public GameObject[] levelUpAssets;
 	[System.NonSerialized] public bool canShowGem;
 	public UILabel countDownNumber;
-	int s, c;
-	Vector3 sScale, cScale;
+	int shownScore, shownCoins;
+	Vector3 scoreScale, coinScale;
 	float goDuration, scaleDuration, xpDuration;
 	[System.NonSerialized] public bool revive;
 	int coinReward;
@@ -2983,13 +2983,13 @@ public class UIManager : MonoBehaviour
 			gameOverAssets[5].SetActive(false);
 			gameOverAssets[6].SetActive(false);
 	
-			// s and c hold the displayed values, so each count starts from 0. The starting scales
-			// are kept so the pulse can restore them exactly.
-			s = 0;
-			sScale = gameOverAssets[2].transform.localScale;
+			// shownScore and shownCoins hold the displayed values, so each count starts from 0. The
+			// starting scales are kept so the pulse can restore them exactly.
+			shownScore = 0;
+			scoreScale = gameOverAssets[2].transform.localScale;
 	
-			c = 0;
-			cScale = gameOverAssets[3].transform.localScale;
+			shownCoins = 0;
+			coinScale = gameOverAssets[3].transform.localScale;
 	
 			goDuration = 0.5f;
 			scaleDuration = 0.25f;
@@ -3011,7 +3011,7 @@ public class UIManager : MonoBehaviour
 	IEnumerator RaiseScore(int target)
 	{	
 			// var to track the raising score
-			int start = s;
+			int start = shownScore;
 
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.weaponSwoosh);
  
@@ -3023,20 +3023,20 @@ public class UIManager : MonoBehaviour
 					float progress = t / lerpDuration;
 
 					//lerp
-					s = (int)Mathf.Lerp(start, target, progress);
-					gameOverAssets[2].GetComponent<UILabel>().text = s.ToString();
+					shownScore = (int)Mathf.Lerp(start, target, progress);
+					gameOverAssets[2].GetComponent<UILabel>().text = shownScore.ToString();
       
 					yield return null;  
 					t += Time.deltaTime;
 			}
 			
-			s = target;
-			gameOverAssets[2].GetComponent<UILabel>().text = s.ToString();
+			shownScore = target;
+			gameOverAssets[2].GetComponent<UILabel>().text = shownScore.ToString();
 			
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.enemyBlock);
 		
 			//scale "up"
-			Vector3 startScale = sScale;
+			Vector3 startScale = scoreScale;
 				// Pulses the label to 1.5x its scale over 0.25 s and back. The scale is then reset
 				// exactly, because the last frame stops short of the end.
 				for (float sizeTime = 0; sizeTime < scaleDuration; sizeTime += Time.deltaTime) 
@@ -3065,7 +3065,7 @@ public class UIManager : MonoBehaviour
  	IEnumerator RaiseCoin(int target)
 	{	
 			//var to track the raising coin
-			int start = c;
+			int start = shownCoins;
 			
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.weaponSwoosh);
  
@@ -3077,20 +3077,20 @@ public class UIManager : MonoBehaviour
 					float progress = t / lerpDuration;
 
 					//lerp
-					c = (int)Mathf.Lerp(start, target, progress);
-					gameOverAssets[3].GetComponent<UILabel>().text = c.ToString();
+					shownCoins = (int)Mathf.Lerp(start, target, progress);
+					gameOverAssets[3].GetComponent<UILabel>().text = shownCoins.ToString();
       
 					yield return null;  
 					t += Time.deltaTime;
 			}
 			
-			c = target;
-			gameOverAssets[3].GetComponent<UILabel>().text = c.ToString();
+			shownCoins = target;
+			gameOverAssets[3].GetComponent<UILabel>().text = shownCoins.ToString();
 			
 			AudioSound.instance.GetComponent<AudioSource>().PlayOneShot(AudioSound.instance.enemyBlock);
 		
 			//scale "up"
-			Vector3 startScale = cScale;
+			Vector3 startScale = coinScale;
 				for (float sizeTime = 0; sizeTime < scaleDuration; sizeTime += Time.deltaTime) 
 				{
 					float scale = sizeTime / scaleDuration;
