@@ -17,9 +17,9 @@ public static class Placeholders
 		public Type[] each;
 	}
 
-	// Array lengths: the highest index the code uses + 1, with the
-	// component each element must carry. Arrays not listed get one element; the builder makes the
-	// arrays whose elements differ by index.
+	// Array lengths: the highest index the code uses + 1, with the component each element must
+	// carry. Arrays not listed get one element; the builder makes the arrays whose elements differ
+	// by index.
 	static readonly Dictionary<string, Spec> specs = new Dictionary<string, Spec>();
 
 	// Fields that the code checks for null, or reads only on the buttons the builder wires.
